@@ -8,6 +8,31 @@ using UnityEngine;
 public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResumeListener
 {
 
+    // Game states passed to LoadNextScene. Leaving the main menu goes to the rules, where the game
+    // mode given with it is started.
+    public const int SCREENID_MAINMENU = (int)Constants.GAMESTATE.RULES;
+    public const int SCREENID_DONATION = (int)Constants.GAMESTATE.DONATEMENU;
+
+    // game modes
+    public const int SCREENID_LEVELSELECTIONMENU = IngameConstants.GAMEMODE_LOCAL_SINGLEPLAYER;
+    public const int PLAYMODE_INITED_TUTORIAL_2200 = IngameConstants.GAMEMODE_WIFI_MULTIPLAYER;
+
+    // build platforms (OSX uses the Tolex glyphs of the Amazon console)
+    public const int BUILD_IOS = (int)Constants.BUILD_PLATFORM.iOS_FREE;
+    public const int BUILD_OSX = (int)Constants.BUILD_PLATFORM.AMAZON_CONSOLE;
+
+    // player slots for IngameInputManager.GetInputType, the player types of IngameConstants
+    public const int INPUTMAPPING_PLAYERONE = IngameConstants.PLAYERTYPE_LOCAL;
+    public const int INPUTMAPPING_PLAYERTWO = IngameConstants.PLAYERTYPE_LOCAL2;
+    public const int INPUTMAPPING_PLAYERTHREE = IngameConstants.PLAYERTYPE_LOCAL3;
+    public const int INPUTMAPPING_PLAYERFOUR = IngameConstants.PLAYERTYPE_LOCAL4;
+    public const int INPUTMAPPING_AI_ONE = IngameConstants.PLAYERTYPE_COMPUTER;
+    public const int INPUTMAPPING_AI_TWO = IngameConstants.PLAYERTYPE_COMPUTER_2;
+    public const int INPUTMAPPING_AI_THREE = IngameConstants.PLAYERTYPE_COMPUTER_3;
+    public const int INPUTMAPPING_ONLINE_PLAYERONE = 100;
+    public const int INPUTMAPPING_ONLINE_PLAYERTWO = 101;
+    public const int INPUTMAPPING_ONLINE_PLAYERTHREE = 102;
+
     public bool DEBUG_BUILD;
     public string m_DEBUG_CurrentInputString;
 

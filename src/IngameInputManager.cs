@@ -8,6 +8,17 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 	// CLASS VARIABLES
 	private static IngameInputManager instance = null;
 
+	// Directions as IngameLogic names them: 0 is none, 1 to 8 run clockwise from twelve o'clock.
+	public const int DIRECTION_STAYING = GameDefines.INPUT_DIR_NONE;
+	public const int DIRECTION_TWELVEOCLOCK = GameDefines.INPUT_DIR_NORTH;
+	public const int DIRECTION_ONEOCLOCK = GameDefines.INPUT_DIR_NORTH_EAST;
+	public const int DIRECTION_THREEOCLOCK = GameDefines.INPUT_DIR_EAST;
+	public const int DIRECTION_FOUROCLOCK = GameDefines.INPUT_DIR_SOUTH_EAST;
+	public const int DIRECTION_SIXOCLOCK = GameDefines.INPUT_DIR_SOUTH;
+	public const int DIRECTION_SEVENOCLOCK = GameDefines.INPUT_DIR_SOUTH_WEST;
+	public const int DIRECTION_NINEOCLOCK = GameDefines.INPUT_DIR_WEST;
+	public const int DIRECTION_TENOCLOCK = GameDefines.INPUT_DIR_NORTH_WEST;
+
 	public UnityEngine.GameObject VisualController_OnePlayer;
 	public UnityEngine.GameObject VisualControllers_TwoPlayers;
 	public UnityEngine.GameObject VisualControllers_TwoPlayers_Alternative;

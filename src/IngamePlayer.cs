@@ -12,6 +12,24 @@ public class IngamePlayer : ICollidable
     public const int DYINGSTATE_DYING = 1;
     public const int DYINGSTATE_DEAD = 2;
 
+    /// <summary>
+    /// Weapon states, as GetWeaponState returns them: the weapon ids of GlobalDefines. Gun and
+    /// shotgun are the freeze and bait guns; refill gun, fragile shotgun and hyper beam are never
+    /// held.
+    /// </summary>
+    public const int WEAPON_STATE_GRENADE = GlobalDefines.WEAPON_STUNGUN;
+    public const int WEAPON_STATE_TEMPERATURE = GlobalDefines.WEAPON_ASSAULTRIFLE;
+    public const int WEAPON_STATE_SUPERSTRENGTH = GlobalDefines.WEAPON_SUPERSTRENGTH;
+    public const int WEAPON_STATE_MONSTER = GlobalDefines.WEAPON_MONSTER;
+    public const int WEAPON_STATE_TORCH = GlobalDefines.WEAPON_TORCH;
+    public const int WEAPON_STATE_BAIT = GlobalDefines.WEAPON_BAIT;
+    public const int WEAPON_STATE_LASER = GlobalDefines.WEAPON_LASER;
+    public const int WEAPON_STATE_GUN = GlobalDefines.WEAPON_ASSAULTRIFLE;
+    public const int WEAPON_STATE_SHOTGUN = GlobalDefines.WEAPON_BAIT;
+    public const int WEAPON_STATE_REFILL_GUN = 8;
+    public const int WEAPON_STATE_FRAGILE_SHOTGUN = 9;
+    public const int WEAPON_STATE_HYPER_BEAM = 10;
+
     private UnityEngine.GameObject m_GameObject;
     private UnityEngine.GameObject m_CircleGameObject;
     private int m_PlayerType;

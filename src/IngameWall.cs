@@ -10,6 +10,11 @@ public class IngameWall : ICollidable {
 	private const int DIRECTION_DOWN = 5;
 	private const int DIRECTION_LEFT = 7;
 
+	public const int TYPE_WALL_TOP = GlobalDefines.WALL_TYPE_UP;
+	public const int TYPE_WALL_RIGHT = GlobalDefines.WALL_TYPE_RIGHT;
+	public const int TYPE_WALL_BOTTOM = GlobalDefines.WALL_TYPE_DOWN;
+	public const int TYPE_WALL_LEFT = GlobalDefines.WALL_TYPE_LEFT;
+
 	private GameObject m_GameObject;
 	private int m_WallType;
 

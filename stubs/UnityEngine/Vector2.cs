@@ -1,0 +1,62 @@
+// Stand-in for UnityEngine.Vector2 (Unity 4): a 2D point or direction, convertible to and from Vector3.
+using System;
+
+namespace UnityEngine {
+	public struct Vector2 {
+		public float x;
+		public float y;
+
+		public Vector2 (float x, float y) {
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+
+		public float magnitude {
+			get { return (float)Math.Sqrt(x * x + y * y); }
+		}
+
+		public static float Distance (Vector2 a, Vector2 b) {
+			return (a - b).magnitude;
+		}
+
+		public static Vector2 Lerp (Vector2 from, Vector2 to, float t) {
+			t = Mathf.Clamp01(t);
+			return new Vector2(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t);
+		}
+
+		public static Vector2 MoveTowards (Vector2 current, Vector2 target, float maxDistanceDelta) {
+			Vector2 delta = target - current;
+			float distance = delta.magnitude;
+			if (distance <= maxDistanceDelta || distance == 0f)
+				return target;
+			return current + delta / distance * maxDistanceDelta;
+		}
+
+		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
+		public static Vector2 operator - (Vector2 a) { return new Vector2(-a.x, -a.y); }
+		public static Vector2 operator * (Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+		public static Vector2 operator * (float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
+		public static Vector2 operator / (Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
+
+		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).magnitude < 1E-05f; }
+		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
+
+		public static implicit operator Vector2 (Vector3 v) { return new Vector2(v.x, v.y); }
+		public static implicit operator Vector3 (Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+
+		public override bool Equals (object other) {
+			return other is Vector2 && x.Equals(((Vector2)other).x) && y.Equals(((Vector2)other).y);
+		}
+
+		public override int GetHashCode () {
+			return x.GetHashCode() ^ (y.GetHashCode() << 2);
+		}
+
+		public override string ToString () {
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
+		}
+	}
+}
