@@ -9,6 +9,8 @@ using UnityEngine;
 //   click NAME           click the object of that name, then one frame
 //   gui LABEL            press the GUI button with that label, then one frame
 //   mouse X Y [xN]       hold the mouse button (a touch) at screen position X Y for N frames, then release for one
+//   stick X Y [xN]       push player one's on-screen stick to X Y (each -1..1, y up) for N frames, then let go for one
+//   action [xN]          hold player one's on-screen action button for N frames, then let go for one
 //   pad NAME             plug in a pad
 //   pause | resume       the app is paused or resumed, then one frame
 //   show                 print the current scene
@@ -78,6 +80,26 @@ public static class Runner
 				Input.SetMouse(true, new Vector3(Number(words[1]), Number(words[2]), 0f));
 				Host.Frames(words.Length > 3 ? Repeat(words[3]) : 1);
 				Input.SetMouse(false, Input.mousePosition);
+				Host.Frame();
+				break;
+			case "stick":
+				if (words.Length < 3)
+					throw new ScriptException("stick needs X and Y");
+				VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance("stick_player_01");
+				if (stick == null)
+					throw new ScriptException("no on-screen stick");
+				stick.SetAxes(Number(words[1]), Number(words[2]));
+				Host.Frames(words.Length > 3 ? Repeat(words[3]) : 1);
+				stick.SetAxes(0f, 0f);
+				Host.Frame();
+				break;
+			case "action":
+				VCButtonBase button = VCButtonBase.GetInstance("action_player_01");
+				if (button == null)
+					throw new ScriptException("no on-screen button");
+				button.SetPressed(true);
+				Host.Frames(words.Length > 1 ? Repeat(words[1]) : 1);
+				button.SetPressed(false);
 				Host.Frame();
 				break;
 			case "pad":

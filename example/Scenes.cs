@@ -8,6 +8,8 @@ using UnityEngine;
 public static class Scenes
 {
 	public const string BOOT = "Boot";
+	// The store's product ids of the donation screen's six offers (OuyaGameObject's inspector field).
+	public static readonly string[] DONATION_PRODUCTS = { "donation_01", "donation_02", "donation_03", "donation_04", "donation_05", "donation_06" };
 
 	static Options s_Options;
 
@@ -113,6 +115,9 @@ public static class Scenes
 		GameObject photon = new GameObject("PhotonGameObject");
 		photon.AddComponent<PhotonView>();
 		photon.AddComponent<PhotonMessageHelper>();
+
+		if (s_Options.Platform == (int)Constants.BUILD_PLATFORM.OUYA)
+			new GameObject("OuyaGameObject").AddComponent<OuyaGameObject>().Purchasables = DONATION_PRODUCTS;
 	}
 
 	static GameObject VisualControllers(string name, int players)
@@ -182,22 +187,33 @@ public static class Scenes
 		ScreenLogic<Ingame_AdditionalLogic>();
 		for (int i = 1; i <= 4; i++)
 		{
+			// The four start places, one in each quarter of the field; a sprite shows where the player stands.
 			GameObject player = Placeholder("IngamePlayer" + i);
+			player.AddComponent<tk2dSprite>();
 			Placeholder("IngamePlayer" + i + "Sprite", player);
 			Placeholder("IngamePlayer" + i + "Circle", player);
+			player.transform.position = new Vector3(i % 2 == 1 ? 320f : 960f, i <= 2 ? 540f : 180f, (i <= 2 ? 540f : 180f) / 72f);
 			Placeholders("IngamePlayerGUI_0" + i + "_Icon", "IngamePlayerGUI_0" + i + "_Text", "IngamePlayerGUI_0" + i + "_AmmuText");
 		}
 		for (int i = 0; i < 4; i++)
 			Placeholder("IngameWall_" + i + "_Animations", Placeholder("IngameWall_" + i));
-		Placeholder("IngameMonsterSprite", Placeholder("IngameMonster"));
+		GameObject monster = Placeholder("IngameMonster");
+		monster.AddComponent<tk2dSprite>();
+		Placeholder("IngameMonsterSprite", monster);
+		monster.transform.position = new Vector3(640f, 360f, 5f);
 		GameObject item = Placeholder("IngameItem");
 		Placeholder("IngameItem_Item", item);
 		Placeholder("IngameItem_Border", item);
 		GameObject skip = Placeholder("IngameSkipRoundButton");
+		skip.AddComponent<tk2dSprite>();
 		skip.AddComponent<Helper_MoveObject>();
 		Placeholder("IngameSkipRound_OUYA", skip);
 		Placeholder("IngameSkipRoundText", skip);
-		Placeholders("IngameCountdownAnim", "IngameBackground");
+		// Waits below the screen until Helper_MoveObject slides it up.
+		skip.transform.position = new Vector3(640f, -60f, -5f);
+		Placeholder("IngameBackground");
+		// The countdown plays by itself when the scene starts (tk2d's play automatically).
+		Placeholder("IngameCountdownAnim").AddComponent<tk2dSpriteAnimator>().Play(new tk2dSpriteAnimationClip("Countdown"));
 	}
 
 	static void BuildResults()
@@ -210,6 +226,8 @@ public static class Scenes
 		foreach (string name in new string[] { "ResultSceneSafetyPopUp_Yes_Button", "ResultSceneSafetyPopUp_No_Button", "ResultSceneSafetyPopUp_Yes",
 			"ResultSceneSafetyPopUp_No", "ResultSceneSafetyPopUp_QuestionText" })
 			Placeholder(name, popUp);
+		// Hidden below the screen until the game moves it into view.
+		popUp.transform.position = new Vector3(640f, -512f, -1f);
 		for (int i = 1; i <= 4; i++)
 			Placeholders("ResultScenePlayer" + i + "_WinText", "ResultScenePlayer" + i + "_Score", "ResultSceneRankingP" + i, "ResultScenePlayer" + i + "_BubbleText");
 	}
@@ -221,13 +239,17 @@ public static class Scenes
 		GameObject popUps = Placeholder("DonatePopUps");
 		for (int i = 1; i <= 6; i++)
 		{
-			Placeholder("DonateBuyButton_0" + i, popUps);
-			Placeholder("DonatePopUp_0" + i, popUps);
-			Placeholder("DonateBuy_0" + i, popUps);
+			// The six offers side by side across the screen, each with its buy button.
+			GameObject popUp = Placeholder("DonatePopUp_0" + i, popUps);
+			Placeholder("DonateBuyButton_0" + i, popUp);
+			Placeholder("DonateBuy_0" + i, popUp);
+			popUp.transform.position = new Vector3(i * 183f - 91.5f, 400f, -1f);
 		}
 		GameObject thankYou = Placeholder("ThankYou_PopUp");
 		foreach (string name in new string[] { "ThankYouText", "ThankYouText02", "ThankYouSprite" })
 			Placeholder(name, thankYou);
+		// Hidden below the screen until the game moves it into view.
+		thankYou.transform.position = new Vector3(640f, -512f, -5f);
 	}
 
 	static void BuildControllerTest()
@@ -235,9 +257,11 @@ public static class Scenes
 		ScreenLogic<Screen_ControllerTest>();
 	}
 
+	// The handler comes after the panel, so its OnGUI draws a button's answer in the frame of the press
+	// (Unity repaints after the click's GUI pass; the stand-in has one pass a frame).
 	static void BuildServiceTest()
 	{
-		new GameObject("ExampleServiceResponseHandler").AddComponent<ExampleServiceResponseHandler>();
 		ScreenLogic<ExampleServiceRequests>();
+		new GameObject("ExampleServiceResponseHandler").AddComponent<ExampleServiceResponseHandler>();
 	}
 }

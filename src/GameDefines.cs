@@ -13,6 +13,8 @@ public class GameDefines {
 	public const int INPUT_TYPE_GAMEPAD_04 = 13;
 	public const int INPUT_TYPE_KEYBOARD_01 = 20;
 	public const int INPUT_TYPE_KEYBOARD_02 = 21;
+	public const int INPUT_TYPE_KEYBOARD_03 = 22;
+	public const int INPUT_TYPE_KEYBOARD_04 = 23;
 	public const int INPUT_TYPE_PLAYSTATION_A = 30;
 	public const int INPUT_TYPE_PLAYSTATION_B = 31;
 	public const int INPUT_TYPE_PLAYSTATION_C = 32;

@@ -125,7 +125,7 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
         {
             // The ready flag starts false and is set only by the GameCircle ready event.
             m_GameCircleReady = false;
-            if (AGSClient.IsServiceReady())
+            if (!AGSClient.IsServiceReady())
             {
                 AGSClient.ServiceReadyEvent += serviceReadyHandler;
                 AGSClient.ServiceNotReadyEvent += serviceNotReadyHandler;
@@ -309,8 +309,14 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
     {
         SoundManager.Instance.ResumeMusic ();
     }
-    void OnApplicationPause()
+    void OnApplicationPause(bool pauseStatus)
     {
+        // Unity sends this message with false when the app comes back.
+        if(!pauseStatus)
+        {
+            OnApplicationResume();
+            return;
+        }
         // The analytics session is ended whenever the app pauses, for any reason.
         FlurryAndroid.onEndSession();
         
@@ -1252,14 +1258,12 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
     public bool ControllerOneEnabled()
     {
 
-        Debug.LogWarning("WARNING ::: NO REAL CONTROLLER DETECTION HERE!");
-        return false;
+        return Input.GetJoystickNames().Length > 0 && !string.IsNullOrEmpty(Input.GetJoystickNames()[0]);
     }
     
     public bool ControllerTwoEnabled()
     {
-        Debug.LogWarning("WARNING ::: NO REAL CONTROLLER DETECTION HERE!");
-        return false;
+        return Input.GetJoystickNames().Length > 1 && !string.IsNullOrEmpty(Input.GetJoystickNames()[1]);
     }
 
     /// <summary>

@@ -160,6 +160,8 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 			
 			return GetInputPairKeyboard02();
 			
+		case GameDefines.INPUT_TYPE_KEYBOARD_03: return GetInputPairKeyboard03();
+		case GameDefines.INPUT_TYPE_KEYBOARD_04: return GetInputPairKeyboard04();
 		case GameDefines.INPUT_TYPE_PLAYSTATION_A:
 			
 		case GameDefines.INPUT_TYPE_PLAYSTATION_B:
@@ -679,6 +681,8 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 					case GameManager.INPUTMAPPING_PLAYERTWO:
 						returnValue = GameDefines.INPUT_TYPE_KEYBOARD_02;
 						break;
+					case GameManager.INPUTMAPPING_PLAYERTHREE: returnValue = GameDefines.INPUT_TYPE_KEYBOARD_03; break;
+					case GameManager.INPUTMAPPING_PLAYERFOUR: returnValue = GameDefines.INPUT_TYPE_KEYBOARD_04; break;
 
 	
 					case GameManager.INPUTMAPPING_AI_ONE:
@@ -702,6 +706,8 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 					case GameManager.INPUTMAPPING_PLAYERTWO:
 						returnValue = GameDefines.INPUT_TYPE_KEYBOARD_02;
 						break;
+					case GameManager.INPUTMAPPING_PLAYERTHREE: returnValue = GameDefines.INPUT_TYPE_KEYBOARD_03; break;
+					case GameManager.INPUTMAPPING_PLAYERFOUR: returnValue = GameDefines.INPUT_TYPE_KEYBOARD_04; break;
 							
 					case GameManager.INPUTMAPPING_AI_ONE:
 					case GameManager.INPUTMAPPING_AI_TWO:

@@ -12,6 +12,8 @@ namespace UnityEngine {
 		public static TextWriter Out = Console.Out;
 		public static bool QuitRequested;
 		public static readonly List<Action<bool>> PauseHooks = new List<Action<bool>>();
+		// Stand-in state outside the engine (the SDK stand-ins) that starts fresh with each run, as in a new process.
+		public static readonly List<Action> ResetHooks = new List<Action>();
 
 		static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<Component> s_Components = new List<Component>();
@@ -55,6 +57,8 @@ namespace UnityEngine {
 			Time.Reset();
 			Random.seed = Random.DefaultSeed;
 			GUI.Reset();
+			foreach (Action hook in ResetHooks.ToArray())
+				hook();
 		}
 
 		public static void RegisterScene (string name, Action build) {
