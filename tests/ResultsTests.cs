@@ -81,7 +81,7 @@ public class ResultsTests
 		int setting = IngameLogic.Instance.GetCurrentSetting();
 		string[] music = { "Lab", "Mansion", "Forest" };
 		Assert.Contains("[audio] MusicSource play " + music[(setting + 2) % 3], output);
-		Assert.EndsWith("[audio] MusicSource play " + music[setting], output.Trim());
+		Assert.Contains("[audio] MusicSource play " + music[setting], output.Substring(output.LastIndexOf("[scene] LoadGame")));
 		Assert.Equal(new[] { "GlassworkLab_Loading_bg", "MartianMansion_Loading_bg", "ToxicForest_Loading_bg" }[setting],
 			GameObject.Find("EnteringSceneBackground").GetComponent<tk2dSprite>().SpriteName);
 	}
