@@ -2,10 +2,111 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+// A round in the arena, reached through the menus: the player kinds, the computer players and the
+// monster, the skip button and the round's end with the results; then the rules the round rests on.
 public class RoundTests
 {
-	const string ToArena = "wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_OkButton\nwait 2\nclick RulesMenu_ContinueButtonSprite\nwait 2\n"
-		+ "click WeaponsMenu_ContinueButtonSprite\nwait 2\nclick Character_01\nclick CharacterSelection_ContinueButtonSprite\nwait 75\nwait 183\nwait 70\n";
+	const string ToRules = "wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_OkButton\nwait 2\n";
+	const string ToArena = "click RulesMenu_ContinueButtonSprite\nwait 2\nclick WeaponsMenu_ContinueButtonSprite\nwait 2\n";
+	const string Start = "wait 253\n";
+
+	static string Pick(int character)
+	{
+		return "click Character_0" + character + "\nclick CharacterSelection_ContinueButtonSprite\nwait 75\n";
+	}
+
+	static string LocalPlayers(int players)
+	{
+		string script = "wait 5\nclick MainMenu_LocalMultiplayerButtonSprite\n";
+		for (int i = 2; i < players; i++)
+			script += "click IngameSettingsPopUp_Arrow2_R\n";
+		script += "click IngameSettingsPopUp_OkButton\nwait 2\n" + ToArena;
+		for (int i = 1; i <= players; i++)
+			script += Pick(i);
+		return script + Start;
+	}
+
+	[Fact]
+	public void OneHumanAndThreeComputerPlayersPlayARoundToTheResults()
+	{
+		string output = GameRun.PlayFresh(ToRules + ToArena + Pick(1) + Start + "keys UpArrow x20\nshow\nwait 2400\n", "--seed", "15");
+		Assert.Contains("IngamePlayer1 (320,626.67,8.7)", output);
+		Assert.Contains("[audio] OneShotSource oneshot p2 powerup", output);
+		Assert.Contains("[audio] OneShotSource oneshot bait gun hit", output);
+		Assert.Contains("[audio] OneShotSource oneshot p4 death", output);
+		Assert.Contains("[scene] ResultScene\n[audio] OneShotSource oneshot p1 win", output.Replace("\r", ""));
+		Assert.Equal(1, IngameLogic.Instance.GetNumbersOfRoundsWonByCharacter(0));
+		Assert.Equal(0, IngameLogic.Instance.GetNumbersOfRoundsWonByCharacter(1) + IngameLogic.Instance.GetNumbersOfRoundsWonByCharacter(2) + IngameLogic.Instance.GetNumbersOfRoundsWonByCharacter(3));
+	}
+
+	[Fact]
+	public void TwoHumanPlayersPlayARoundUntilThreeAreDead()
+	{
+		string output = GameRun.PlayFresh(LocalPlayers(2) + "keys RightArrow S x40\nshow\nwait 3600\n", "--seed", "4");
+		Assert.Contains("IngamePlayer1 (533.33,540,7.5)", output);
+		Assert.Contains("IngamePlayer2 (960,366.67,5.09)", output);
+		Assert.Contains("[scene] ResultScene", output);
+		Assert.Equal(1, IngameLogic.Instance.GetNumberOfPlayersAlive());
+		Assert.True(IngameLogic.Instance.GetPlayer(0).IsAlive());
+		Assert.Equal(1, IngameLogic.Instance.GetNumbersOfRoundsWonByCharacter(0));
+	}
+
+	[Fact]
+	public void PlayersThreeAndFourSteerWithTheirOwnKeys()
+	{
+		GameRun.PlayFresh(LocalPlayers(4) + "keys Keypad8 x30\nkeys H x30\n", "--seed", "2");
+		Assert.Equal(GameDefines.INPUT_TYPE_KEYBOARD_03, IngameLogic.Instance.GetPlayer(2).GetInputType());
+		Assert.Equal(310f, GameObject.Find("IngamePlayer3").transform.position.y, 2);
+		Assert.Equal(800f, GameObject.Find("IngamePlayer4").transform.position.x, 2);
+	}
+
+	// On a console the pad steers player one; once no human is left the skip button slides in and the
+	// pad's top button ends the round with everyone left dead.
+	[Fact]
+	public void OnAConsoleThePadSteersAndItsTopButtonSkipsTheRound()
+	{
+		string output = GameRun.PlayFresh("wait 5\nkeys Joystick1Button0\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\n"
+			+ "keys Joystick1Button0\nwait 75\n" + Start + "keys Joy1Right x10\nshow\nkeys Joy1Right x20\nwait 100\nshow\nkeys Joystick1Button3\nwait 70\n", "--platform", "300", "--seed", "5");
+		string[] shows = output.Split("[show]");
+		Assert.Contains("IngamePlayer1 (373.33,540,7.5)", shows[1]);
+		Assert.Contains("oneshot p1 death", shows[1]);
+		Assert.Contains("IngameSkipRound_OUYA (640,44,-5) sprite=Generic_CTRL_Top", shows[2]);
+		Assert.Contains("[scene] ResultScene", shows[2]);
+		Assert.Equal(0, IngameLogic.Instance.GetNumberOfPlayersAlive());
+	}
+
+	[Fact]
+	public void OnMobileTheOnScreenStickOrATouchSteersPlayerOne()
+	{
+		string vc = GameRun.PlayFresh(ToRules + "click RulesMobileChoose_VC\n" + ToArena + Pick(1) + Start + "stick 1 0 x10\nshow\nstick 1 0 x20\nwait 100\nclick IngameSkipRoundButton\nwait 70\n", "--platform", "100", "--seed", "5");
+		Assert.Contains("IngamePlayer1 (373.33,540,7.5)", vc);
+		Assert.Contains("[scene] ResultScene", vc);
+		Assert.Equal(0, IngameLogic.Instance.GetNumberOfPlayersAlive());
+
+		string touch = GameRun.PlayFresh(ToRules + "click RulesMobileChoose_Touch\n" + ToArena + Pick(1) + Start + "mouse 1280 540 x10\nshow\n", "--platform", "100", "--seed", "5");
+		Assert.Contains("IngamePlayer1 (373.33,540,7.5)", touch);
+	}
+
+	// The rules, in a round of four players on the keyboard who stand still unless moved here, with the
+	// monster parked in the far corner.
+
+	static IngamePlayer[] Arena()
+	{
+		GameRun.PlayFresh(LocalPlayers(4), "--seed", "1");
+		IngameLogic.Instance.GetMonster().GetAccordingGameObject().transform.position = new Vector3(1150f, 650f, 9f);
+		IngamePlayer[] players = new IngamePlayer[4];
+		for (int i = 0; i < 4; i++)
+			players[i] = IngameLogic.Instance.GetPlayer(i);
+		return players;
+	}
+
+	// What the run prints from here on.
+	static StringWriter Listen()
+	{
+		StringWriter log = new StringWriter();
+		Host.Out = log;
+		return log;
+	}
 
 	static void Hold(int frames, params KeyCode[] keys)
 	{
@@ -16,33 +117,72 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void Explore()
+	public void ABulletHitsOnlyOtherPlayers()
 	{
-		StringWriter log = new StringWriter();
-		foreach (int w in new int[] { 1, 2, 3, 4, 5, 6, 7 })
-		{
-			string output = GameRun.PlayFresh(ToArena, "--seed", "3");
-			Host.Out = log;
-			IngameLogic logic = IngameLogic.Instance;
-			IngamePlayer p1 = logic.GetPlayer(0);
-			log.WriteLine("=== weapon " + w + " alive " + logic.GetNumberOfPlayersAlive());
-			p1.ForcePosition(new Vector2(600, 200));
-			logic.GetPlayer(1).ForcePosition(new Vector2(700, 200));
-			logic.GetMonster().GetAccordingGameObject().transform.position = new Vector3(1100, 600, 0);
-			p1.CollectWeapon(w);
-			try {
-				Hold(2, KeyCode.RightArrow);
-				Hold(3, KeyCode.Space);
-				Host.Frames(2);
-				Hold(20, KeyCode.Space);
-				Host.Show();
-				Host.Frames(60);
-				Hold(3, KeyCode.Space);
-				Host.Show();
-				Host.Frames(300);
-				Host.Show();
-			} catch (System.Exception e) { log.WriteLine("EXC " + e); }
-		}
-		File.WriteAllText("/tmp/run-arena/explore.txt", log.ToString());
+		IngamePlayer[] players = Arena();
+		players[0].ForcePosition(new Vector2(400f, 300f));
+		players[1].ForcePosition(new Vector2(560f, 300f));
+		players[0].CollectWeapon(GlobalDefines.WEAPON_ASSAULTRIFLE);
+		Hold(1, KeyCode.RightArrow);
+		Hold(1, KeyCode.Space);
+		Host.Frames(20);
+		Assert.True(players[0].CanBeHitByBullet());
+		Assert.False(players[1].CanMove());
+		Assert.Same(players[1].GetAccordingGameObject().transform, GameObject.Find("HitByFreezeGun").transform.parent);
+		Assert.Equal(23, players[0].GetCurrentNumberOfBullets());
+	}
+
+	[Fact]
+	public void AClosingWallPushesAPlayerInward()
+	{
+		IngamePlayer[] players = Arena();
+		Transform wall = GameObject.Find("IngameWall_3").transform;
+		players[2].ForcePosition(new Vector2(wall.position.x + 168f + 30.01f, 300f));
+		float start = players[2].GetAccordingGameObject().transform.position.x;
+		float wallStart = wall.position.x;
+		Host.Frames(60);
+		Assert.True(wall.position.x > wallStart + 5.9f);
+		Assert.Equal(wall.position.x - wallStart, players[2].GetAccordingGameObject().transform.position.x - start, 1);
+	}
+
+	[Fact]
+	public void SuperStrengthCarriesTheVictimThenThrowsIt()
+	{
+		IngamePlayer[] players = Arena();
+		players[0].ForcePosition(new Vector2(700f, 200f));
+		players[1].ForcePosition(new Vector2(630f, 200f));
+		players[0].CollectWeapon(GlobalDefines.WEAPON_SUPERSTRENGTH);
+		Hold(1, KeyCode.LeftArrow);
+		Hold(3, KeyCode.Space);
+		Assert.True(players[1].IsCarried());
+		Assert.Equal(82f, players[1].GetAccordingGameObject().transform.position.y - players[0].GetAccordingGameObject().transform.position.y, 2);
+		Assert.False(players[0].CanMove());
+
+		StringWriter log = Listen();
+		Hold(50, KeyCode.Space);
+		Assert.Contains("oneshot super strength throw", log.ToString());
+		Assert.False(players[1].IsCarried());
+		Assert.True(players[0].HasNoWeapon());
+		Assert.True(players[1].GetAccordingGameObject().transform.position.x < players[0].GetAccordingGameObject().transform.position.x - 300f);
+	}
+
+	[Fact]
+	public void TheGrenadeStunsOthersWithinItsReachOnly()
+	{
+		IngamePlayer[] players = Arena();
+		players[0].ForcePosition(new Vector2(300f, 300f));
+		players[1].ForcePosition(new Vector2(500f, 300f));
+		players[2].ForcePosition(new Vector2(800f, 300f));
+		players[0].CollectWeapon(GlobalDefines.WEAPON_STUNGUN);
+		// The grenade comes down about 180 to the right: the thrower stays within 200 of it, but is spared.
+		StringWriter log = Listen();
+		Hold(1, KeyCode.RightArrow);
+		Hold(1, KeyCode.Space);
+		Host.Frames(60);
+		Assert.Contains("oneshot stun grenade throw", log.ToString());
+		Assert.Contains("oneshot stun grenade explosion", log.ToString());
+		Assert.True(players[1].IsStunned());
+		Assert.False(players[0].IsStunned() || players[2].IsStunned());
+		Assert.NotNull(GameObject.Find("Stunned"));
 	}
 }
