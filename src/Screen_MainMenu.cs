@@ -648,9 +648,8 @@ public class Screen_MainMenu : MonoBehaviour
         m_StartLocalMultiplayerText.text = GameManager.Instance.GetLokaElement("MainMenuLocalMultiplayer");
         m_StartLocalMultiplayerText.Commit();
 
-        // The header is set to the multiplayer title here. ShowIngameSettingsPopUp and
-        // RefreshSettingsPopUp overwrite it for the single player mode.
-        m_PopUpHeaderText.text = GameManager.Instance.GetLokaElement("MainMenuLocalMultiplayer");
+        // The header follows the popup's mode, as in ShowIngameSettingsPopUp and RefreshSettingsPopUp.
+        m_PopUpHeaderText.text = GameManager.Instance.GetLokaElement(m_PopUpIngameSettingsMultiplayerMode ? "MainMenuLocalMultiplayer" : "MainMenuStartGame");
         m_PopUpHeaderText.Commit();
 
         m_PopUpPlayersText.text = GameManager.Instance.GetLokaElement("MainMenuNumberOfPlayer");

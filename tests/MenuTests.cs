@@ -20,7 +20,8 @@ public class MenuTests
 	[Fact]
 	public void SinglePlayerStartsARoundForOneHumanAgainstThreeComputerPlayers()
 	{
-		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_SinglePlayerButtonSprite\n" + ToCharacterSelection + Pick(3) + "wait 183\n");
+		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_Arrow_R\nshow\n" + ToCharacterSelection + Pick(3) + "wait 183\n");
+		Assert.Contains("IngameSettingsPopUp_HeaderText (612,300,-5) text=\"Start Game\"", output);
 		Assert.Contains("[log] STARTING GAME MODE: 2000", output);
 		Assert.Contains("[audio] OneShotSource oneshot p3 chosen", output);
 		Assert.Contains("[scene] LoadGame", output);
