@@ -15,7 +15,7 @@ public class IngameLaser : MonoBehaviour
     private int m_CurrentTarget;
     private Vector2 m_AltTarget;
 
-    void Start()
+    void Awake()
     {
         m_ZoomStartTime = Time.time;
         m_BoomStartTime = 0.0f;

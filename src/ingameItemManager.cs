@@ -163,6 +163,7 @@ public class IngameItemManager : ICollidable
 					
 					m_ItemState = ITEM_STATE_NOT_SHOWN;
 					m_TimestampLastStateChange = UnityEngine.Time.time;
+					m_CurrentTimeSpanWithoutItem = GetNewTimeSpan(++m_NumberOfUsedItems);
 				}
 				else
 				{

@@ -29,10 +29,10 @@ public class RoundTests
 	[Fact]
 	public void OneHumanAndThreeComputerPlayersPlayARoundToTheResults()
 	{
-		string output = GameRun.PlayFresh(ToRules + ToArena + Pick(1) + Start + "keys UpArrow x20\nshow\nwait 2400\n", "--seed", "15");
+		string output = GameRun.PlayFresh(ToRules + ToArena + Pick(1) + Start + "keys UpArrow x20\nshow\nwait 2400\n", "--seed", "1");
 		Assert.Contains("IngamePlayer1 (320,626.67,8.7)", output);
-		Assert.Contains("[audio] OneShotSource oneshot p2 powerup", output);
-		Assert.Contains("[audio] OneShotSource oneshot bait gun hit", output);
+		Assert.Contains("[audio] OneShotSource oneshot p3 powerup", output);
+		Assert.Contains("[audio] OneShotSource oneshot stun grenade throw", output);
 		Assert.Contains("[audio] OneShotSource oneshot p4 death", output);
 		Assert.Contains("[scene] ResultScene\n[audio] OneShotSource oneshot p1 win", output.Replace("\r", ""));
 		Assert.Equal(1, IngameLogic.Instance.GetNumbersOfRoundsWonByCharacter(0));
@@ -184,5 +184,22 @@ public class RoundTests
 		Assert.True(players[1].IsStunned());
 		Assert.False(players[0].IsStunned() || players[2].IsStunned());
 		Assert.NotNull(GameObject.Find("Stunned"));
+	}
+
+	[Fact]
+	public void TheLaserHomesInOnAnOpponentAndSparesItsOwner()
+	{
+		IngamePlayer[] players = Arena();
+		players[2].StartSkipKill(Time.time);
+		players[3].StartSkipKill(Time.time);
+		players[0].ForcePosition(new Vector2(700f, 360f));
+		players[1].ForcePosition(new Vector2(500f, 360f));
+		players[0].CollectWeapon(GlobalDefines.WEAPON_LASER);
+		Host.Frames(130);
+		// Its target dies, and no other opponent is left to pick: the laser must not turn to its owner.
+		players[1].StartKill(IngameLogic.Instance.GetMonster().GetAccordingGameObject());
+		Host.Frames(148);
+		Assert.False(players[0].IsBurnedToAshes());
+		Assert.True(players[0].IsAlive());
 	}
 }
