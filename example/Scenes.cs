@@ -144,6 +144,8 @@ public static class Scenes
 			"IngameSettingsPopUp_RoundsNumber", "IngameSettingsPopUp_RoundsText", "IngameSettingsPopUp_LocalPlayersNumber",
 			"IngameSettingsPopUp_LocalPlayersText", "IngameSettingsPopUp_OkText", "IngameSettingsPopUp_BackText", "IngameSettingsPopUp_LocalPlayersSprite" })
 			Placeholder(name, popUp);
+		// Hidden behind the menu until the game moves it into view.
+		popUp.transform.position = new Vector3(612f, 300f, 100f);
 	}
 
 	static void BuildRules()

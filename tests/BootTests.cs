@@ -11,7 +11,7 @@ public class BootTests
 		Assert.Contains("[audio] MusicSource play MainMenu", output);
 		Assert.Contains("MainMenu_SinglePlayerButton (0,0,0) text=\"Start Game\"", output);
 		Assert.Contains("MainMenu_LocalMultiplayerButton (0,0,0) text=\"Local Multiplayer\"", output);
-		Assert.Contains("IngameSettingsPopUp_RoundsText (0,0,0) text=\"Rounds to win\"", output);
+		Assert.Contains("IngameSettingsPopUp_RoundsText (612,300,100) text=\"Rounds to win\"", output);
 		Assert.Contains("MainMenuLanguage (0,0,0) sprite=MainMenu_GUI_Language_ENG", output);
 	}
 }
