@@ -642,7 +642,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 				}
 				break;
 			
-			case 300: case 320: case 340:
+			case 300: case 320: case 340: case 500:
 				
 				switch(playerType)
 				{

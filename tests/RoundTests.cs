@@ -75,6 +75,17 @@ public class RoundTests
 		Assert.Equal(0, IngameLogic.Instance.GetNumberOfPlayersAlive());
 	}
 
+	// The PS3 build is a console too: player one on the first pad, the others computer players.
+	[Fact]
+	public void OnThePs3BuildPlayerOneIsOnAPadAndTheOthersAreComputerPlayers()
+	{
+		GameRun.PlayFresh("wait 5\nkeys Joystick1Button0\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\n"
+			+ "keys Joystick1Button0\nwait 75\n" + Start, "--platform", "500");
+		Assert.Equal(GameDefines.INPUT_TYPE_GAMEPAD_01, IngameLogic.Instance.GetPlayer(0).GetInputType());
+		for (int i = 1; i < 4; i++)
+			Assert.Equal(GameDefines.INPUT_TYPE_ARTIFICIAL_INTELLIGENCE, IngameLogic.Instance.GetPlayer(i).GetInputType());
+	}
+
 	[Fact]
 	public void OnMobileTheOnScreenStickOrATouchSteersPlayerOne()
 	{
