@@ -77,10 +77,8 @@ public static class Runner
 			case "mouse":
 				if (words.Length < 3)
 					throw new ScriptException("mouse needs X and Y");
-				Input.SetMouse(true, new Vector3(Number(words[1]), Number(words[2]), 0f));
-				Host.Frames(words.Length > 3 ? Repeat(words[3]) : 1);
-				Input.SetMouse(false, Input.mousePosition);
-				Host.Frame();
+				Vector3 at = new Vector3(Number(words[1]), Number(words[2]), 0f);
+				Hold(words.Length > 3 ? Repeat(words[3]) : 1, held => Input.SetMouse(held, held ? at : Input.mousePosition));
 				break;
 			case "stick":
 				if (words.Length < 3)
@@ -88,19 +86,14 @@ public static class Runner
 				VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance("stick_player_01");
 				if (stick == null)
 					throw new ScriptException("no on-screen stick");
-				stick.SetAxes(Number(words[1]), Number(words[2]));
-				Host.Frames(words.Length > 3 ? Repeat(words[3]) : 1);
-				stick.SetAxes(0f, 0f);
-				Host.Frame();
+				float x = Number(words[1]), y = Number(words[2]);
+				Hold(words.Length > 3 ? Repeat(words[3]) : 1, held => stick.SetAxes(held ? x : 0f, held ? y : 0f));
 				break;
 			case "action":
 				VCButtonBase button = VCButtonBase.GetInstance("action_player_01");
 				if (button == null)
 					throw new ScriptException("no on-screen button");
-				button.SetPressed(true);
-				Host.Frames(words.Length > 1 ? Repeat(words[1]) : 1);
-				button.SetPressed(false);
-				Host.Frame();
+				Hold(words.Length > 1 ? Repeat(words[1]) : 1, button.SetPressed);
 				break;
 			case "pad":
 				Input.PlugJoystick(rest);
@@ -139,13 +132,19 @@ public static class Runner
 				keys.Add(key);
 			}
 		}
-		Input.SetHeld(keys);
-		foreach (KeyValuePair<string, float> axis in axes)
-			Input.SetAxis(axis.Key, axis.Value);
+		Hold(frames, held => {
+			Input.SetHeld(held ? keys : new List<KeyCode>());
+			foreach (KeyValuePair<string, float> axis in axes)
+				Input.SetAxis(axis.Key, held ? axis.Value : 0f);
+		});
+	}
+
+	// Sets what a step holds (held true) for the frames, then undoes it (false) for one more frame.
+	static void Hold(int frames, Action<bool> set)
+	{
+		set(true);
 		Host.Frames(frames);
-		Input.SetHeld(new KeyCode[0]);
-		foreach (KeyValuePair<string, float> axis in axes)
-			Input.SetAxis(axis.Key, 0f);
+		set(false);
 		Host.Frame();
 	}
 

@@ -63,6 +63,14 @@ public static class Scenes
 		return go;
 	}
 
+	static tk2dFont Font(string name)
+	{
+		tk2dFont font = Prefab(name, false).AddComponent<tk2dFont>();
+		font.data = new tk2dFontData();
+		font.data.name = name;
+		return font;
+	}
+
 	static void BuildBoot()
 	{
 		GameObject gameManagerObject = new GameObject("GameManager");
@@ -75,8 +83,8 @@ public static class Scenes
 		foreach (string name in new string[] { "RulesMobileChoose_Touch_Checkbox", "RulesMobileChoose_VC_Checkbox", "RulesMobileChoose_Touch", "RulesMobileChoose_VC" })
 			PrefabChild(mobileChoose, name);
 		gameManager.MobileInputSelectGUI = mobileChoose;
-		gameManager.LatinFont = new tk2dFont();
-		gameManager.JapaneseFont = new tk2dFont();
+		gameManager.LatinFont = Font("LatinFont");
+		gameManager.JapaneseFont = Font("JapaneseFont");
 
 		GameObject soundManager = new GameObject("SoundManager");
 		new GameObject("OneShotSource").AddComponent<AudioSource>().transform.parent = soundManager.transform;

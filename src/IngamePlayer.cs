@@ -12,11 +12,9 @@ public class IngamePlayer : ICollidable
     public const int DYINGSTATE_DYING = 1;
     public const int DYINGSTATE_DEAD = 2;
 
-    /// <summary>
-    /// Weapon states, as GetWeaponState returns them: the weapon ids of GlobalDefines. Gun and
-    /// shotgun are the freeze and bait guns; refill gun, fragile shotgun and hyper beam are never
-    /// held.
-    /// </summary>
+    // Weapon states, as GetWeaponState returns them: the weapon ids of GlobalDefines. Gun and
+    // shotgun are the freeze and bait guns; refill gun, fragile shotgun and hyper beam are never
+    // held.
     public const int WEAPON_STATE_GRENADE = GlobalDefines.WEAPON_STUNGUN;
     public const int WEAPON_STATE_TEMPERATURE = GlobalDefines.WEAPON_ASSAULTRIFLE;
     public const int WEAPON_STATE_SUPERSTRENGTH = GlobalDefines.WEAPON_SUPERSTRENGTH;

@@ -136,11 +136,6 @@ public class InputHelper {
 		if (frame == m_LastFrame) {
 			return;
 		}
-		if (frame < m_LastFrame) {
-			// The frame count went back: the engine was restarted, so nothing is held any more.
-			m_DirHeld = new bool[MAX_CONTROLLERS + 1, 4];
-			m_SkipLatched = false;
-		}
 		m_LastFrame = frame;
 
 		for (int i = 1; i <= MAX_CONTROLLERS; i++) {

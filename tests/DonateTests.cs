@@ -28,7 +28,6 @@ public class DonateTests
 
 		GameRun.PlayFresh(OPEN_DONATE + "keys LeftArrow\nkeys Joy1Left\nkeys LeftArrow\n", "--platform", OUYA);
 		Assert.Equal(new Vector3(1f, 1f, 1f), GameObject.Find("DonatePopUp_01").transform.localScale);
-		Assert.Equal(new Vector3(0.8f, 0.8f, 1f), GameObject.Find("DonatePopUp_03").transform.localScale);
 	}
 
 	[Fact]

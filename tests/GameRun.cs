@@ -33,4 +33,24 @@ public static class GameRun
 		NewPrefsFile();
 		return Play(script, args);
 	}
+
+	// The script step that picks the character (1 to 4) and waits out the next player's turn.
+	public static string Pick(int character)
+	{
+		return "click Character_0" + character + "\nclick CharacterSelection_ContinueButtonSprite\nwait 75\n";
+	}
+
+	// The text the named object's text mesh shows now.
+	public static string Shown(string name)
+	{
+		return GameObject.Find(name).GetComponent<tk2dTextMesh>().ShownText;
+	}
+
+	// What the engine prints from here on.
+	public static StringWriter Listen()
+	{
+		StringWriter log = new StringWriter();
+		Host.Out = log;
+		return log;
+	}
 }

@@ -7,20 +7,10 @@ public class MenuTests
 {
 	const string ToCharacterSelection = "click IngameSettingsPopUp_OkButton\nwait 2\nclick RulesMenu_ContinueButtonSprite\nwait 2\nclick WeaponsMenu_ContinueButtonSprite\nwait 2\n";
 
-	static string Pick(int character)
-	{
-		return "click Character_0" + character + "\nclick CharacterSelection_ContinueButtonSprite\nwait 75\n";
-	}
-
-	static string Shown(string name)
-	{
-		return GameObject.Find(name).GetComponent<tk2dTextMesh>().ShownText;
-	}
-
 	[Fact]
 	public void SinglePlayerStartsARoundForOneHumanAgainstThreeComputerPlayers()
 	{
-		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_Arrow_R\nshow\n" + ToCharacterSelection + Pick(3) + "wait 183\n");
+		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_Arrow_R\nshow\n" + ToCharacterSelection + GameRun.Pick(3) + "wait 183\n");
 		Assert.Contains("IngameSettingsPopUp_HeaderText (612,300,-5) text=\"Start Game\"", output);
 		Assert.Contains("[log] STARTING GAME MODE: 2000", output);
 		Assert.Contains("[audio] OneShotSource oneshot p3 chosen", output);
@@ -60,13 +50,13 @@ public class MenuTests
 		string next = GameRun.Play("wait 5\nshow\npad Gamepad\nwait 12\n" + presses);
 		int dutch = next.IndexOf("text=\"Start spel\"");
 		Assert.True(dutch > 0 && dutch < next.IndexOf("text=\"Начать игру\"") && next.IndexOf("text=\"Начать игру\"") < next.IndexOf("text=\"ゲームスタート\""));
-		Assert.Equal("Start Game", Shown("MainMenu_SinglePlayerButton"));
+		Assert.Equal("Start Game", GameRun.Shown("MainMenu_SinglePlayerButton"));
 	}
 
 	[Fact]
 	public void ATakenCharacterCannotBePickedAndBackStepsToThePreviousPlayerThenTheWeapons()
 	{
-		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_LocalMultiplayerButtonSprite\n" + ToCharacterSelection + Pick(2)
+		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_LocalMultiplayerButtonSprite\n" + ToCharacterSelection + GameRun.Pick(2)
 			+ "click Character_02\nclick CharacterSelection_ContinueButtonSprite\nwait 75\nshow\n"
 			+ "click CharacterSelection_BackButtonSprite\nwait 2\nshow\nclick CharacterSelection_BackButtonSprite\nwait 2\n");
 		string[] shows = output.Split("[show]");

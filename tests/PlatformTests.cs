@@ -9,8 +9,7 @@ public class PlatformTests
 	// What the game prints while it counts `alias` won `times` times.
 	static string Wins(string alias, int times)
 	{
-		StringWriter output = new StringWriter();
-		Host.Out = output;
+		StringWriter output = GameRun.Listen();
 		for (int i = 0; i < times; i++)
 			GameManager.Instance.AddAchievementProgress(alias);
 		return output.ToString();
@@ -62,8 +61,7 @@ public class PlatformTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Trophy_5"));
 
 		GameRun.PlayFresh("wait 2\n", "--platform", "340");
-		StringWriter output = new StringWriter();
-		Host.Out = output;
+		StringWriter output = GameRun.Listen();
 		GameManager.Instance.ReportAchievement("ACHID_NOT_OF_THIS_GAME");
 		Assert.Equal("", output.ToString());
 		for (int i = 0; i < 18; i++)

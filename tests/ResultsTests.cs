@@ -20,11 +20,6 @@ public class ResultsTests
 			+ "click WeaponsMenu_ContinueButtonSprite\nwait 3\nclick Character_01\nclick CharacterSelection_ContinueButtonSprite\n";
 	}
 
-	static string Text(string name)
-	{
-		return GameObject.Find(name).GetComponent<tk2dTextMesh>().ShownText;
-	}
-
 	[Theory]
 	[InlineData(1)]
 	[InlineData(2)]
@@ -48,7 +43,7 @@ public class ResultsTests
 		{
 			int won = logic.GetNumbersOfRoundsWonByCharacter(c);
 			rounds += won;
-			Assert.Equal("0" + won, Text("ResultScenePlayer" + (c + 1) + "_Score"));
+			Assert.Equal("0" + won, GameRun.Shown("ResultScenePlayer" + (c + 1) + "_Score"));
 			int place = logic.GetPositionOfCharacterInLastRound(c);
 			Assert.Equal(-52f * (place - 1), GameObject.Find("ResultSceneRankingP" + (c + 1)).transform.localPosition.y);
 		}
@@ -57,12 +52,12 @@ public class ResultsTests
 		Assert.Contains("[audio] OneShotSource oneshot p" + (winner + 1) + " win", output.Substring(output.LastIndexOf("[scene] ResultScene")));
 		Assert.Equal(new[] { "menu winner gritt", "menu winner polly", "menu winner p30", "menu winner skip" }[winner],
 			GameObject.Find("ResultSceneWinnerSprite").GetComponent<tk2dSprite>().SpriteName);
-		Assert.Equal("Spiel vorbei", Text("ResultScene_GameOverText"));
-		Assert.Equal("", Text("ResultScene_NextRoundText"));
-		Assert.Equal("Spieler 1", Text("ResultScenePlayer1_BubbleText"));
+		Assert.Equal("Spiel vorbei", GameRun.Shown("ResultScene_GameOverText"));
+		Assert.Equal("", GameRun.Shown("ResultScene_NextRoundText"));
+		Assert.Equal("Spieler 1", GameRun.Shown("ResultScenePlayer1_BubbleText"));
 		bool humanWon = logic.GetPlayer(0).GetNumberOfRoundsWon() == roundsToWin;
-		Assert.Equal(humanWon ? "Spieler 1" : "Der Gegner gewinnt", Text("ResultScene_WinLosePlayerText"));
-		Assert.Equal(humanWon ? "Herzlichen Glückwunsch!" : "Mehr Glück beim nächsten Mal!", Text("ResultScene_WinLoseText"));
+		Assert.Equal(humanWon ? "Spieler 1" : "Der Gegner gewinnt", GameRun.Shown("ResultScene_WinLosePlayerText"));
+		Assert.Equal(humanWon ? "Herzlichen Glückwunsch!" : "Mehr Glück beim nächsten Mal!", GameRun.Shown("ResultScene_WinLoseText"));
 
 		// Once the match is over the main menu asks nothing.
 		Host.Click(GameObject.Find("ResultSceneMainMenu_Button"));

@@ -9,11 +9,9 @@ public class RoundTests
 	const string ToRules = "wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_OkButton\nwait 2\n";
 	const string ToArena = "click RulesMenu_ContinueButtonSprite\nwait 2\nclick WeaponsMenu_ContinueButtonSprite\nwait 2\n";
 	const string Start = "wait 253\n";
-
-	static string Pick(int character)
-	{
-		return "click Character_0" + character + "\nclick CharacterSelection_ContinueButtonSprite\nwait 75\n";
-	}
+	// On a console: pad one's accept button through the menus into a round.
+	const string PadToRound = "wait 5\nkeys Joystick1Button0\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\n"
+		+ "keys Joystick1Button0\nwait 75\n" + Start;
 
 	static string LocalPlayers(int players)
 	{
@@ -22,14 +20,14 @@ public class RoundTests
 			script += "click IngameSettingsPopUp_Arrow2_R\n";
 		script += "click IngameSettingsPopUp_OkButton\nwait 2\n" + ToArena;
 		for (int i = 1; i <= players; i++)
-			script += Pick(i);
+			script += GameRun.Pick(i);
 		return script + Start;
 	}
 
 	[Fact]
 	public void OneHumanAndThreeComputerPlayersPlayARoundToTheResults()
 	{
-		string output = GameRun.PlayFresh(ToRules + ToArena + Pick(1) + Start + "keys UpArrow x20\nshow\nwait 2400\n", "--seed", "1");
+		string output = GameRun.PlayFresh(ToRules + ToArena + GameRun.Pick(1) + Start + "keys UpArrow x20\nshow\nwait 2400\n", "--seed", "1");
 		Assert.Contains("IngamePlayer1 (320,626.67,8.7)", output);
 		Assert.Contains("[audio] OneShotSource oneshot p3 powerup", output);
 		Assert.Contains("[audio] OneShotSource oneshot stun grenade throw", output);
@@ -65,8 +63,7 @@ public class RoundTests
 	[Fact]
 	public void OnAConsoleThePadSteersAndItsTopButtonSkipsTheRound()
 	{
-		string output = GameRun.PlayFresh("wait 5\nkeys Joystick1Button0\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\n"
-			+ "keys Joystick1Button0\nwait 75\n" + Start + "keys Joy1Right x10\nshow\nkeys Joy1Right x20\nwait 100\nshow\nkeys Joystick1Button3\nwait 70\n", "--platform", "300", "--seed", "5");
+		string output = GameRun.PlayFresh(PadToRound + "keys Joy1Right x10\nshow\nkeys Joy1Right x20\nwait 100\nshow\nkeys Joystick1Button3\nwait 70\n", "--platform", "300", "--seed", "5");
 		string[] shows = output.Split("[show]");
 		Assert.Contains("IngamePlayer1 (373.33,540,7.5)", shows[1]);
 		Assert.Contains("oneshot p1 death", shows[1]);
@@ -79,8 +76,7 @@ public class RoundTests
 	[Fact]
 	public void OnThePs3BuildPlayerOneIsOnAPadAndTheOthersAreComputerPlayers()
 	{
-		GameRun.PlayFresh("wait 5\nkeys Joystick1Button0\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\nkeys Joystick1Button0\nwait 2\n"
-			+ "keys Joystick1Button0\nwait 75\n" + Start, "--platform", "500");
+		GameRun.PlayFresh(PadToRound, "--platform", "500");
 		Assert.Equal(GameDefines.INPUT_TYPE_GAMEPAD_01, IngameLogic.Instance.GetPlayer(0).GetInputType());
 		for (int i = 1; i < 4; i++)
 			Assert.Equal(GameDefines.INPUT_TYPE_ARTIFICIAL_INTELLIGENCE, IngameLogic.Instance.GetPlayer(i).GetInputType());
@@ -89,12 +85,12 @@ public class RoundTests
 	[Fact]
 	public void OnMobileTheOnScreenStickOrATouchSteersPlayerOne()
 	{
-		string vc = GameRun.PlayFresh(ToRules + "click RulesMobileChoose_VC\n" + ToArena + Pick(1) + Start + "stick 1 0 x10\nshow\nstick 1 0 x20\nwait 100\nclick IngameSkipRoundButton\nwait 70\n", "--platform", "100", "--seed", "5");
+		string vc = GameRun.PlayFresh(ToRules + "click RulesMobileChoose_VC\n" + ToArena + GameRun.Pick(1) + Start + "stick 1 0 x10\nshow\nstick 1 0 x20\nwait 100\nclick IngameSkipRoundButton\nwait 70\n", "--platform", "100", "--seed", "5");
 		Assert.Contains("IngamePlayer1 (373.33,540,7.5)", vc);
 		Assert.Contains("[scene] ResultScene", vc);
 		Assert.Equal(0, IngameLogic.Instance.GetNumberOfPlayersAlive());
 
-		string touch = GameRun.PlayFresh(ToRules + "click RulesMobileChoose_Touch\n" + ToArena + Pick(1) + Start + "mouse 1280 540 x10\nshow\n", "--platform", "100", "--seed", "5");
+		string touch = GameRun.PlayFresh(ToRules + "click RulesMobileChoose_Touch\n" + ToArena + GameRun.Pick(1) + Start + "mouse 1280 540 x10\nshow\n", "--platform", "100", "--seed", "5");
 		Assert.Contains("IngamePlayer1 (373.33,540,7.5)", touch);
 	}
 
@@ -109,14 +105,6 @@ public class RoundTests
 		for (int i = 0; i < 4; i++)
 			players[i] = IngameLogic.Instance.GetPlayer(i);
 		return players;
-	}
-
-	// What the run prints from here on.
-	static StringWriter Listen()
-	{
-		StringWriter log = new StringWriter();
-		Host.Out = log;
-		return log;
 	}
 
 	static void Hold(int frames, params KeyCode[] keys)
@@ -169,7 +157,7 @@ public class RoundTests
 		Assert.Equal(82f, players[1].GetAccordingGameObject().transform.position.y - players[0].GetAccordingGameObject().transform.position.y, 2);
 		Assert.False(players[0].CanMove());
 
-		StringWriter log = Listen();
+		StringWriter log = GameRun.Listen();
 		Hold(50, KeyCode.Space);
 		Assert.Contains("oneshot super strength throw", log.ToString());
 		Assert.False(players[1].IsCarried());
@@ -186,7 +174,7 @@ public class RoundTests
 		players[2].ForcePosition(new Vector2(800f, 300f));
 		players[0].CollectWeapon(GlobalDefines.WEAPON_STUNGUN);
 		// The grenade comes down about 180 to the right: the thrower stays within 200 of it, but is spared.
-		StringWriter log = Listen();
+		StringWriter log = GameRun.Listen();
 		Hold(1, KeyCode.RightArrow);
 		Hold(1, KeyCode.Space);
 		Host.Frames(60);

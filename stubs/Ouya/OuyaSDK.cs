@@ -15,12 +15,8 @@ public class OuyaSDK {
 
 	const int PURCHASE_NOT_PAID = 1;
 
+	// The game only casts a player number to it.
 	public enum OuyaPlayer {
-		none = 0,
-		player1 = 1,
-		player2 = 2,
-		player3 = 3,
-		player4 = 4
 	}
 
 	public interface IPauseListener {

@@ -8,7 +8,6 @@ using UnityEngine;
 
 public enum ConnectionState {
 	Disconnected,
-	Connecting,
 	Connected
 }
 
@@ -19,7 +18,6 @@ public enum PeerState {
 }
 
 public enum PhotonTargets {
-	All,
 	Others,
 	MasterClient
 }
@@ -77,7 +75,6 @@ public static class PhotonNetwork {
 
 	public static string playerName {
 		get { return Current.m_PlayerName; }
-		set { Current.m_PlayerName = value ?? ""; }
 	}
 
 	public static bool isMasterClient {

@@ -1,5 +1,5 @@
 // Stand-in for Photon PUN (classic)'s PhotonView: the component that sends RPCs. An RPC runs at once
-// here when it targets this player (All, MasterClient on the master, or this player itself): the [RPC]
+// here when it targets this player (MasterClient on the master, or this player itself): the [RPC]
 // method of that name on the view's object is called. The room holds no other player, so an RPC to
 // the others goes nowhere, as does one outside a room.
 using System.Reflection;
@@ -11,7 +11,7 @@ public class PhotonView : MonoBehaviour {
 	}
 
 	public void RPC (string methodName, PhotonTargets target, params object[] parameters) {
-		if (target == PhotonTargets.All || (target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient))
+		if (target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient)
 			RunHere(methodName, parameters);
 	}
 

@@ -6,10 +6,6 @@ namespace UnityEngine {
 			Host.RequestLoad(name);
 		}
 
-		public static string loadedLevelName {
-			get { return Host.CurrentScene; }
-		}
-
 		public static SystemLanguage systemLanguage {
 			get { return SystemLanguage.English; }
 		}
@@ -29,7 +25,6 @@ namespace UnityEngine {
 		German = 15,
 		Japanese = 22,
 		Russian = 30,
-		SerboCroatian = 31,
-		Unknown = 42
+		SerboCroatian = 31
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour (Unity 4): a part attached to a
-// GameObject. Component forwards lookups to its object; Behaviour adds `enabled`; MonoBehaviour is the
+// GameObject. Component forwards lookups to its object; MonoBehaviour (a Behaviour, as in Unity) is the
 // base of the game's scripts, whose messages (Awake, Start, Update, ...) the Host sends by name.
 using System;
 
@@ -48,24 +48,9 @@ namespace UnityEngine {
 		internal virtual string Describe () {
 			return null;
 		}
-
-		// Whether this component receives messages besides Awake.
-		internal virtual bool IsEnabled () {
-			return true;
-		}
 	}
 
 	public class Behaviour : Component {
-		bool m_Enabled = true;
-
-		public bool enabled {
-			get { return m_Enabled; }
-			set { m_Enabled = value; }
-		}
-
-		internal override bool IsEnabled () {
-			return m_Enabled;
-		}
 	}
 
 	public class MonoBehaviour : Behaviour {

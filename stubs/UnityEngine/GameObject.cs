@@ -1,19 +1,16 @@
 // Stand-in for UnityEngine.GameObject (Unity 4): an object of the scene holding a Transform and other
-// components. Also the stand-in-only placeholders (CreatePlaceholder), which make any component asked for.
+// components; always active (the game never deactivates one). Also the stand-in-only placeholders
+// (CreatePlaceholder), which make any component asked for.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	public sealed class GameObject : Object {
 		internal readonly List<Component> m_Components = new List<Component>();
-		internal bool m_Active = true;
 		internal bool m_Placeholder;
 		internal bool m_KeepOnLoad;
 		bool m_Prefab;
 		Transform m_Transform;
-
-		public GameObject () : this("New Game Object") {
-		}
 
 		public GameObject (string name) {
 			this.name = name;
@@ -28,10 +25,6 @@ namespace UnityEngine {
 			GameObject go = new GameObject(name);
 			go.m_Placeholder = true;
 			return go;
-		}
-
-		public bool IsPlaceholder {
-			get { return m_Placeholder; }
 		}
 
 		// Stand-in only: the object (with its children) is a prefab asset, not part of the scene: it gets no
@@ -63,26 +56,9 @@ namespace UnityEngine {
 			get { return GetComponent<Renderer>(); }
 		}
 
-		public bool activeSelf {
-			get { return m_Active; }
-		}
-
-		public bool activeInHierarchy {
-			get {
-				if (!m_Active)
-					return false;
-				Transform parent = m_Transform.parent;
-				return parent is null || parent.gameObject.activeInHierarchy;
-			}
-		}
-
-		public void SetActive (bool value) {
-			m_Active = value;
-		}
-
 		public static GameObject Find (string name) {
 			foreach (GameObject go in Host.AllObjects) {
-				if (go.name == name && go.activeInHierarchy)
+				if (go.name == name)
 					return go;
 			}
 			return null;
@@ -148,8 +124,6 @@ namespace UnityEngine {
 		}
 
 		static T FindInChildren<T> (GameObject go) where T : Component {
-			if (!go.activeInHierarchy)
-				return null;
 			Component c = go.Find(typeof(T));
 			if (c is not null)
 				return (T)c;
@@ -168,8 +142,6 @@ namespace UnityEngine {
 		}
 
 		static void CollectInChildren<T> (GameObject go, List<T> found) where T : Component {
-			if (!go.activeInHierarchy)
-				return;
 			foreach (Component c in go.m_Components) {
 				if (!c.m_Destroyed && c is T)
 					found.Add((T)c);

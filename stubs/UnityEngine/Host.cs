@@ -11,9 +11,9 @@ namespace UnityEngine {
 	public static class Host {
 		public static TextWriter Out = Console.Out;
 		public static bool QuitRequested;
-		public static readonly List<Action<bool>> PauseHooks = new List<Action<bool>>();
+		internal static readonly List<Action<bool>> PauseHooks = new List<Action<bool>>();
 		// Stand-in state outside the engine (the SDK stand-ins) that starts fresh with each run, as in a new process.
-		public static readonly List<Action> ResetHooks = new List<Action>();
+		internal static readonly List<Action> ResetHooks = new List<Action>();
 
 		static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<Component> s_Components = new List<Component>();
@@ -29,7 +29,6 @@ namespace UnityEngine {
 
 		public static string CurrentScene {
 			get { return s_CurrentScene; }
-			set { s_CurrentScene = value ?? ""; }
 		}
 
 		// Live scene objects (prefabs left out) in creation order; a copy, so callers may create or destroy
@@ -67,7 +66,7 @@ namespace UnityEngine {
 
 		// Runs `build`; the Awake of every component added meanwhile waits until it ends, then runs in
 		// creation order, as after Unity loads a scene.
-		public static void BuildScene (Action build) {
+		internal static void BuildScene (Action build) {
 			s_Building++;
 			try {
 				build();
@@ -135,7 +134,7 @@ namespace UnityEngine {
 			GameObject[] clicks = s_Clicks.ToArray();
 			s_Clicks.Clear();
 			foreach (GameObject go in clicks) {
-				if (go.m_Destroyed || !go.activeInHierarchy)
+				if (go.m_Destroyed)
 					continue;
 				foreach (Component c in go.m_Components.ToArray())
 					SendIfLive(c, "OnMouseUpAsButton");
@@ -173,7 +172,7 @@ namespace UnityEngine {
 		public static void Show () {
 			Out.WriteLine("[show] scene " + s_CurrentScene);
 			foreach (GameObject go in AllObjects) {
-				if (go.m_Destroyed || !go.activeInHierarchy)
+				if (go.m_Destroyed)
 					continue;
 				Renderer r = go.FindRenderer();
 				if (r is not null && !r.enabled)
@@ -230,9 +229,9 @@ namespace UnityEngine {
 			Send(c, "Awake");
 		}
 
-		// A message reaches enabled components of active objects only.
+		// A message reaches live components of scene objects only (not of prefabs).
 		static bool Receives (Component c) {
-			return !c.m_Destroyed && c.IsEnabled() && c.gameObject.activeInHierarchy && !c.gameObject.InPrefab;
+			return !c.m_Destroyed && !c.gameObject.InPrefab;
 		}
 
 		static void Broadcast (string message, params object[] args) {
@@ -314,7 +313,7 @@ namespace UnityEngine {
 				foreach (Transform child in go.transform.m_Children.ToArray())
 					DestroyNow(child.gameObject);
 				foreach (Component c in go.m_Components.ToArray()) {
-					if (c.m_Awoken && !c.m_Destroyed && go.activeInHierarchy)
+					if (c.m_Awoken && !c.m_Destroyed)
 						Send(c, "OnDestroy");
 				}
 				foreach (Component c in go.m_Components)
@@ -333,7 +332,7 @@ namespace UnityEngine {
 					Debug.LogError("Destroying the transform component is not permitted.");
 					return;
 				}
-				if (comp.m_Awoken && comp.gameObject.activeInHierarchy)
+				if (comp.m_Awoken)
 					Send(comp, "OnDestroy");
 				comp.m_Destroyed = true;
 				comp.gameObject.m_Components.Remove(comp);
@@ -363,7 +362,6 @@ namespace UnityEngine {
 
 		static GameObject CloneTree (GameObject original, Dictionary<Object, Object> map, List<Component> created) {
 			GameObject go = new GameObject(original.name);
-			go.m_Active = original.m_Active;
 			go.m_Placeholder = original.m_Placeholder;
 			map[original] = go;
 			Transform from = original.transform;
@@ -390,9 +388,6 @@ namespace UnityEngine {
 		}
 
 		static void CopyFields (Component from, Component to, Dictionary<Object, Object> map) {
-			Behaviour fromBehaviour = from as Behaviour;
-			if (fromBehaviour is not null)
-				((Behaviour)to).enabled = fromBehaviour.enabled;
 			Renderer fromRenderer = from as Renderer;
 			if (fromRenderer is not null)
 				((Renderer)to).enabled = fromRenderer.enabled;

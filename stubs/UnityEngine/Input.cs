@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.Input (Unity 4): keys, mouse, touch count, pads and axes. The host sets what is
-// held (stand-in-only setters below); each frame takes that as its state, so GetKeyDown is true in the first
-// frame of a hold and GetKeyUp in the first frame after it.
+// Stand-in for UnityEngine.Input (Unity 4): keys, mouse, touch count, pads 1 to 4 and axes. The host sets
+// what is held (stand-in-only setters below); each frame takes that as its state, so GetKeyDown is true in
+// the first frame of a hold.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -10,7 +10,6 @@ namespace UnityEngine {
 		static HashSet<KeyCode> s_Before = new HashSet<KeyCode>();
 		static bool s_MouseHeld;
 		static bool s_MouseNow;
-		static bool s_MouseBefore;
 		static Vector3 s_MousePositionHeld;
 		static Vector3 s_MousePosition;
 		static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
@@ -37,11 +36,11 @@ namespace UnityEngine {
 			s_Joysticks.Add(name);
 		}
 
-		public static void ResetAll () {
+		internal static void ResetAll () {
 			s_Held = new HashSet<KeyCode>();
 			s_Now = new HashSet<KeyCode>();
 			s_Before = new HashSet<KeyCode>();
-			s_MouseHeld = s_MouseNow = s_MouseBefore = false;
+			s_MouseHeld = s_MouseNow = false;
 			s_MousePositionHeld = s_MousePosition = Vector3.zero;
 			s_Axes.Clear();
 			s_Joysticks.Clear();
@@ -50,7 +49,6 @@ namespace UnityEngine {
 		internal static void NextFrame () {
 			s_Before = s_Now;
 			s_Now = new HashSet<KeyCode>(s_Held);
-			s_MouseBefore = s_MouseNow;
 			s_MouseNow = s_MouseHeld;
 			s_MousePosition = s_MousePositionHeld;
 			if (s_MouseNow)
@@ -64,7 +62,7 @@ namespace UnityEngine {
 			int code = (int)key;
 			if (code >= (int)KeyCode.JoystickButton0 && code <= (int)KeyCode.JoystickButton19) {
 				int button = code - (int)KeyCode.JoystickButton0;
-				for (int pad = 0; pad < 8; pad++) {
+				for (int pad = 0; pad < 4; pad++) {
 					if (keys.Contains((KeyCode)((int)KeyCode.Joystick1Button0 + pad * 20 + button)))
 						return true;
 				}
@@ -82,16 +80,8 @@ namespace UnityEngine {
 			return IsHeld(s_Now, key) && !IsHeld(s_Before, key);
 		}
 
-		public static bool GetKeyUp (KeyCode key) {
-			return !IsHeld(s_Now, key) && IsHeld(s_Before, key);
-		}
-
 		public static bool GetMouseButton (int button) {
 			return button == 0 && s_MouseNow;
-		}
-
-		public static bool GetMouseButtonDown (int button) {
-			return button == 0 && s_MouseNow && !s_MouseBefore;
 		}
 
 		public static Vector3 mousePosition {
@@ -109,10 +99,6 @@ namespace UnityEngine {
 		public static float GetAxisRaw (string axisName) {
 			float value;
 			return s_Axes.TryGetValue(axisName, out value) ? value : 0f;
-		}
-
-		public static float GetAxis (string axisName) {
-			return GetAxisRaw(axisName);
 		}
 	}
 }

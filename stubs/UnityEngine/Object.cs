@@ -89,24 +89,10 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			Object copy = Instantiate(original);
-			GameObject go = copy as GameObject;
-			if (go is null && copy is Component)
-				go = ((Component)copy).gameObject;
-			if (go is not null) {
-				go.transform.position = position;
-				go.transform.rotation = rotation;
-			}
-			return copy;
-		}
-
-		// Every live object or component of the type on an active object, in creation order.
+		// Every live object or component of the type in the scene, in creation order.
 		public static Object[] FindSceneObjectsOfType (Type type) {
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in Host.AllObjects) {
-				if (!go.activeInHierarchy)
-					continue;
 				if (type.IsInstanceOfType(go)) {
 					found.Add(go);
 					continue;

@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine.PlayerPrefs (Unity 4): saved ints, floats and strings, kept in a text file in the
-// working folder (one `type<TAB>key<TAB>value` line each), written on every change and read on first use.
-using System;
+// Stand-in for UnityEngine.PlayerPrefs (Unity 4): saved ints (the only kind the game keeps), kept in a text
+// file in the working folder (one `i<TAB>key<TAB>value` line each), written on every change and read on first use.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -9,14 +8,14 @@ using System.Text;
 namespace UnityEngine {
 	public static class PlayerPrefs {
 		public static string FilePath = "PlayerPrefs.prefs";
-		static Dictionary<string, object> s_Values;
+		static Dictionary<string, int> s_Values;
 
 		// Stand-in only: forgets the values read, so the next access reads the file again.
 		public static void Reload () {
 			s_Values = null;
 		}
 
-		static Dictionary<string, object> Values {
+		static Dictionary<string, int> Values {
 			get {
 				if (s_Values == null)
 					Read();
@@ -24,25 +23,12 @@ namespace UnityEngine {
 			}
 		}
 
-		public static int GetInt (string key) { return GetInt(key, 0); }
-		public static int GetInt (string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat (string key) { return GetFloat(key, 0f); }
-		public static float GetFloat (string key, float defaultValue) { return Get(key, defaultValue); }
-		public static string GetString (string key) { return GetString(key, ""); }
-		public static string GetString (string key, string defaultValue) { return Get(key, defaultValue); }
-
-		static T Get<T> (string key, T defaultValue) {
-			object value;
-			if (Values.TryGetValue(key, out value) && value is T)
-				return (T)value;
-			return defaultValue;
+		public static int GetInt (string key) {
+			int value;
+			return Values.TryGetValue(key, out value) ? value : 0;
 		}
 
-		public static void SetInt (string key, int value) { Set(key, value); }
-		public static void SetFloat (string key, float value) { Set(key, value); }
-		public static void SetString (string key, string value) { Set(key, value); }
-
-		static void Set (string key, object value) {
+		public static void SetInt (string key, int value) {
 			Values[key] = value;
 			Save();
 		}
@@ -51,42 +37,21 @@ namespace UnityEngine {
 			return Values.ContainsKey(key);
 		}
 
-		public static void DeleteKey (string key) {
-			if (Values.Remove(key))
-				Save();
-		}
-
-		public static void DeleteAll () {
-			Values.Clear();
-			Save();
-		}
-
-		public static void Save () {
+		static void Save () {
 			StringBuilder text = new StringBuilder();
-			foreach (KeyValuePair<string, object> pair in Values) {
-				string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-				string value = pair.Value is float ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
-				text.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(value)).Append('\n');
-			}
+			foreach (KeyValuePair<string, int> pair in Values)
+				text.Append("i\t").Append(Escape(pair.Key)).Append('\t').Append(pair.Value.ToString(CultureInfo.InvariantCulture)).Append('\n');
 			File.WriteAllText(FilePath, text.ToString());
 		}
 
 		static void Read () {
-			s_Values = new Dictionary<string, object>();
+			s_Values = new Dictionary<string, int>();
 			if (!File.Exists(FilePath))
 				return;
 			foreach (string line in File.ReadAllLines(FilePath)) {
 				string[] parts = line.Split('\t');
-				if (parts.Length != 3)
-					continue;
-				string key = Unescape(parts[1]);
-				string value = Unescape(parts[2]);
-				if (parts[0] == "i")
-					s_Values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (parts[0] == "f")
-					s_Values[key] = float.Parse(value, CultureInfo.InvariantCulture);
-				else
-					s_Values[key] = value;
+				if (parts.Length == 3 && parts[0] == "i")
+					s_Values[Unescape(parts[1])] = int.Parse(parts[2], CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -84,9 +84,5 @@ namespace UnityEngine {
 		public void Rotate (float xAngle, float yAngle, float zAngle) {
 			m_LocalRotation = m_LocalRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 		}
-
-		public void Translate (Vector3 translation) {
-			position = position + rotation * translation;
-		}
 	}
 }

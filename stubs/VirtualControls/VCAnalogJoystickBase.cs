@@ -26,10 +26,6 @@ public class VCAnalogJoystickBase : MonoBehaviour {
 	}
 
 	public static VCAnalogJoystickBase GetInstance (string name) {
-		foreach (VCAnalogJoystickBase stick in Object.FindSceneObjectsOfType(typeof(VCAnalogJoystickBase))) {
-			if (stick != null && stick.gameObject.name == name)
-				return stick;
-		}
-		return null;
+		return VCButtonBase.Named<VCAnalogJoystickBase>(name);
 	}
 }

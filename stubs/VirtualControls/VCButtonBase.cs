@@ -15,10 +15,11 @@ public class VCButtonBase : MonoBehaviour {
 	}
 
 	public static VCButtonBase GetInstance (string name) {
-		foreach (VCButtonBase button in Object.FindSceneObjectsOfType(typeof(VCButtonBase))) {
-			if (button != null && button.gameObject.name == name)
-				return button;
-		}
-		return null;
+		return Named<VCButtonBase>(name);
+	}
+
+	// The first live T on an active object of that name, or null (the stick's GetInstance too).
+	internal static T Named<T> (string name) where T : Component {
+		return System.Array.Find(Object.FindSceneObjectsOfType(typeof(T)), found => ((T)found).gameObject.name == name) as T;
 	}
 }

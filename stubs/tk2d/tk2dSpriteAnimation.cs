@@ -8,9 +8,6 @@ public class tk2dSpriteAnimation : Object {
 public class tk2dSpriteAnimationClip {
 	public string name;
 
-	public tk2dSpriteAnimationClip () {
-	}
-
 	public tk2dSpriteAnimationClip (string name) {
 		this.name = name;
 	}

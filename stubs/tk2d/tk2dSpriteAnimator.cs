@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class tk2dSpriteAnimator : MonoBehaviour {
 	// Stand-in length of every clip, in seconds.
-	public const float ClipLength = 1f;
+	internal const float ClipLength = 1f;
 
 	[SerializeField]
 	tk2dSpriteAnimation m_Library;
@@ -29,11 +29,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 
 	public bool Playing {
 		get { return m_Playing && Time.time < m_EndTime; }
-	}
-
-	// Stand-in only: the clip last played, or null.
-	public tk2dSpriteAnimationClip CurrentClip {
-		get { return m_Clip; }
 	}
 
 	public tk2dSpriteAnimationClip GetClipByName (string name) {
