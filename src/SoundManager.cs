@@ -57,7 +57,9 @@ public class SoundManager : MonoBehaviour {
 	
 	public void ResumeMusic() {
 		
-		m_MusicSource1.Play();
+		// On OUYA the app's resume and the SDK's resume both ask; the music goes on from where it was.
+		if(!m_MusicSource1.isPlaying)
+			m_MusicSource1.Play();
 	}
 	
 	public void FireSound(string sndName) {

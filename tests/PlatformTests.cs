@@ -18,7 +18,8 @@ public class PlatformTests
 	[Fact]
 	public void PausingTheAppPausesTheMusicAndResumingPlaysItOn()
 	{
-		string output = GameRun.PlayFresh("wait 5\npause\nwait 2\nresume\nwait 2\n");
+		// On OUYA both the app's messages and the SDK's listeners pause and resume.
+		string output = GameRun.PlayFresh("wait 5\npause\nwait 2\nresume\nwait 2\n", "--platform", "300");
 		int play = output.IndexOf("[audio] MusicSource play MainMenu");
 		int pause = output.IndexOf("[audio] MusicSource pause MainMenu");
 		int resume = output.IndexOf("[audio] MusicSource resume MainMenu");

@@ -19,6 +19,10 @@ namespace UnityEngine {
 			}
 		}
 
+		public bool isPlaying {
+			get { return m_Playing; }
+		}
+
 		public float volume {
 			get { return m_Volume; }
 			set { m_Volume = Mathf.Clamp01(value); }
