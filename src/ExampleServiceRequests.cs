@@ -44,11 +44,11 @@ public class ExampleServiceRequests : MonoBehaviour {
 	int xi;
 	int yi;
 	/// <summary>
-	/// Button size is fixed when the component is created. On a 1280-wide screen, 1280 / 6 = 213.3,
+	/// Button size follows the screen on every OnGUI pass. On a 1280-wide screen, 1280 / 6 = 213.3,
 	/// which rounds up to 214 pixels.
 	/// </summary>
-	int buttonWidth = (int) Mathf.Ceil(Screen.width / 6f);
-	int buttonHeight = (int) Mathf.Ceil(Screen.height / 6f);
+	int buttonWidth;
+	int buttonHeight;
 	
 	
 	/// <summary>
@@ -80,6 +80,8 @@ public class ExampleServiceRequests : MonoBehaviour {
 		// advancing it. Without the reset, buttons would drift further off screen on each repaint.
 		xi = 0;
 		yi = 0;
+		buttonWidth = (int) Mathf.Ceil(Screen.width / 6f);
+		buttonHeight = (int) Mathf.Ceil(Screen.height / 6f);
 		
 		// Each button takes the current cell and must be followed by IncrementPosition, or the
 		// next button is drawn on top of it.

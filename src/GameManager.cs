@@ -307,6 +307,12 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
 
     void OnApplicationResume()
     {
+        // The analytics session that the pause ended starts again, on the builds that started it.
+        if(CURRENT_BUILDPLATFORM == (int)Constants.BUILD_PLATFORM.ANDROID_FREE
+            || CURRENT_BUILDPLATFORM == (int)Constants.BUILD_PLATFORM.ANDROID_FULL)
+        {
+            FlurryAndroid.onStartSession("FLURRY_API_KEY", false, false);
+        }
         SoundManager.Instance.ResumeMusic ();
     }
     void OnApplicationPause(bool pauseStatus)

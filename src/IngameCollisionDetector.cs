@@ -38,9 +38,9 @@ public static class IngameCollisionDetector
     }
 
     /// <summary>
-    /// Returns how far the two boxes overlap vertically, or 0 if they don't. Only the top of the
-    /// box reaching higher and the bottom of the other are used; e.g. spans 0–10 and 5–20 give 10 −
-    /// 5 = 5.
+    /// Returns how far the two boxes overlap vertically, or 0 if they don't: the lower of the two
+    /// tops less the higher of the two bottoms; e.g. spans 0–10 and 5–20 give 10 − 5 = 5, and a
+    /// span 5–10 inside 0–20 gives 5.
     /// </summary>
     public static float GetAbsoluteIntersectionAmountOnYAxis(ICollidable firstObj, ICollidable secondObj)
     {
@@ -64,7 +64,7 @@ public static class IngameCollisionDetector
         if (d < c)
             return 0;
 
-        a = d - c;
+        a = d - Mathf.Max(c, e);
 
         return a;
     }
@@ -94,7 +94,7 @@ public static class IngameCollisionDetector
         if (d < c)
             return 0;
 
-        a = d - c;
+        a = d - Mathf.Max(c, e);
 
         return a;
     }

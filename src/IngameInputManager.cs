@@ -291,6 +291,8 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 			if (state.Up) {
 				if (state.Right) {
 					inputPair.Direction = GameDefines.INPUT_DIR_NORTH_EAST;
+				} else if (state.Left) {
+					inputPair.Direction = GameDefines.INPUT_DIR_NORTH_WEST;
 				} else {
 					inputPair.Direction = GameDefines.INPUT_DIR_NORTH;
 				}

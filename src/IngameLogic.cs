@@ -702,6 +702,7 @@ public class IngameLogic : MonoBehaviour {
 					IngameBullet bullet = (IngameBullet)m_IngameBullets[i];
 					Destroy(bullet.GetGameObject(),2.0f);
 					m_IngameBullets.RemoveAt(i);
+					i--;
 				}
 			}else{
 				((IngameBullet)m_IngameBullets[i]).Update(Time.deltaTime);
@@ -712,6 +713,7 @@ public class IngameLogic : MonoBehaviour {
 					IngameBullet bullet = (IngameBullet)m_IngameBullets[i];
 					Destroy(bullet.GetGameObject());
 					m_IngameBullets.RemoveAt(i);
+					i--;
 				}
 			}
 		}
@@ -975,6 +977,7 @@ public class IngameLogic : MonoBehaviour {
 					IngameBullet bullet = (IngameBullet)m_IngameBullets[i];
 					Destroy(bullet.GetGameObject());
 					m_IngameBullets.RemoveAt(i);
+					i--;
 				}
 			}
 		}

@@ -103,7 +103,9 @@ public class IngamePlayerAI {
 					} else if (HavingAnItem () && WantToMakeUseOfItem ()) {
 						switch (m_Player.GetWeaponState ()) {
 						case IngamePlayer.WEAPON_STATE_GUN:
+						case IngamePlayer.WEAPON_STATE_REFILL_GUN:
 						case IngamePlayer.WEAPON_STATE_SHOTGUN:
+						case IngamePlayer.WEAPON_STATE_FRAGILE_SHOTGUN:
 							ReseedTimeToMoveInOneDirectionWhileShootingGun (); 
 							Vector2 shootAt = GetPlayerPositionToShootAt ();
 							returnInput.Direction = GlobalDefines.GetDirectionTowards (m_Player.GetAccordingGameObject ().transform.position, shootAt);
@@ -192,7 +194,13 @@ public class IngamePlayerAI {
 		}
 		// will return a position the AI wants to shoot the gun at
 		int playerNr = Random.Range (0, IngameLogic.Instance.GetNumberOfPlayersAlive());
-		if (m_Player.GetCharacter () == IngameLogic.Instance.GetPlayer (playerNr).GetCharacter ()) {
+		// This player's own place among the alive players, in the order the loop below counts them.
+		int ownNr = 0;
+		for (int i = 0; IngameLogic.Instance.GetPlayer (i).GetCharacter () != m_Player.GetCharacter (); i++) {
+			if (IngameLogic.Instance.GetPlayer (i).IsAlive ())
+				ownNr++;
+		}
+		if (playerNr == ownNr) {
 			if (playerNr > 0) {
 				playerNr--;
 			} else {
@@ -203,7 +211,7 @@ public class IngamePlayerAI {
 		int counter = 0;
 		// Maps the random index to the n-th alive player, skipping dead ones; if none is matched
 		// the fixed point (640, 360) is used.
-		for (int i = 0; i < IngameLogic.Instance.GetNumberOfPlayersAlive (); i++) {
+		for (int i = 0; i < 4; i++) {
 			if (IngameLogic.Instance.GetPlayer(i).IsAlive()) {
 				if (playerNr == counter) {
 					return new Vector2 (IngameLogic.Instance.GetPlayer (i).GetAccordingGameObject ().transform.position.x,

@@ -136,7 +136,7 @@ public class IngamePlayerRenderer
         m_LastFrameWeaponState = m_Player.GetWeaponState();
         m_LastFrameMovingState = m_Player.IsMoving();
         m_LastFrameCarryingState = m_Player.IsCarryingSomeone();
-        m_LastFrameWasCarriedState = m_Player.IsCarried();
+        m_LastFrameWasCarriedState = m_Player.IsCarried() || m_Player.IsFlying();
         m_LastFrameBurnedState = m_Player.IsBurnedToAshes();
 
         // This starts as 7 (standing) to match the scene's starting pose. The local position is

@@ -76,7 +76,7 @@ public class SaveGame {
 		m_NumberOf5RoundMatchesWon = PlayerPrefs.GetInt("m_NumberOf5RoundMatchesWon");
 		m_NumberOfRoundsWon = PlayerPrefs.GetInt("m_NumberOfRoundsWon");
 		//Stats
-		for (int i=0;i<16;i++) {
+		for (int i=0;i<18;i++) {
 			if (PlayerPrefs.GetInt("Trophy_" + i) == 1) 
 				m_AchievementsWon[i] = true;
 			else 
@@ -135,7 +135,7 @@ public class SaveGame {
 		PlayerPrefs.SetInt("m_NumberOf5RoundMatchesWon", m_NumberOf5RoundMatchesWon);
 		PlayerPrefs.SetInt("m_NumberOfRoundsWon", m_NumberOfRoundsWon);
 		//Achievement Stats
-		for (int i=0;i<16;i++) {
+		for (int i=0;i<18;i++) {
 			if (m_AchievementsWon[i]) 
 				PlayerPrefs.SetInt("Trophy_" + i, 1);
 			else

@@ -183,7 +183,7 @@ public class Screen_CharacterSelection : MonoBehaviour {
 						}
 					}
 				}
-		} else {
+		} else if (m_Finished) {
 			// Waits 1.2 seconds after a choice so the teleport effect and sound can play before
 			// the scene changes.
 			if ((Time.time-m_FinishedTime) > 1.2f) {
@@ -202,6 +202,10 @@ public class Screen_CharacterSelection : MonoBehaviour {
 			// The requester is answered before the character is locked locally; every other client
 			// is told to lock it too.
 			m_CharChoosable[charId] = false;
+			// As in RPC_C_LockChar, the master's own highlight on that character is dropped.
+			if (m_ChosenChar == charId) {
+				m_ChosenChar = -1;
+			}
 			foreach(PhotonPlayer p in GameManager.Instance.GetAllClientPhotonPlayers()) {
 				if (p.ID != remoteID)
 					GameManager.Instance.GetPhotonObject().RPC("RPC_C_LockChar", p, new object[] {charId});

@@ -144,9 +144,8 @@ public class Screen_MainMenu : MonoBehaviour
                     if (GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX)
                     {
                         GameObject.Find("OUYA_Btn_Back").GetComponent<tk2dSprite>().spriteId = GameObject.Find("OUYA_Btn_Back").GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
-                        // The scale is multiplied, not assigned. Every pass through this code,
-                        // here or in ActivateControllerMenu, compounds it, so two passes give 1.8
-                        // * 1.8 = 3.24.
+                        // The scale is multiplied once here; ActivateControllerMenu assigns the
+                        // same 1.8, so a later switch does not compound it.
                         GameObject.Find("OUYA_Btn_Back").GetComponent<tk2dSprite>().scale *= 1.8f;
                     }
                     else
@@ -889,7 +888,7 @@ public class Screen_MainMenu : MonoBehaviour
                     if (GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX)
                     {
                         GameObject.Find("OUYA_Btn_Back").GetComponent<tk2dSprite>().spriteId = GameObject.Find("OUYA_Btn_Back").GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
-                        GameObject.Find("OUYA_Btn_Back").GetComponent<tk2dSprite>().scale *= 1.8f;
+                        GameObject.Find("OUYA_Btn_Back").GetComponent<tk2dSprite>().scale = new Vector3(1.8f, 1.8f, 1.8f);
                     }
                     else
                     {
@@ -904,7 +903,7 @@ public class Screen_MainMenu : MonoBehaviour
                     if (GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX)
                     {
                         GameObject.Find("OUYA_Btn_Confirm").GetComponent<tk2dSprite>().spriteId = GameObject.Find("OUYA_Btn_Confirm").GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
-                        GameObject.Find("OUYA_Btn_Confirm").GetComponent<tk2dSprite>().scale *= 1.8f;
+                        GameObject.Find("OUYA_Btn_Confirm").GetComponent<tk2dSprite>().scale = new Vector3(1.8f, 1.8f, 1.8f);
                     }
                     else
                     {
@@ -912,8 +911,8 @@ public class Screen_MainMenu : MonoBehaviour
                     }
                 }
 
-                GameObject.Find("IngameSettingsPopUp_BackText").transform.localPosition = new Vector3(-90, -140, -0.2f);
-                GameObject.Find("IngameSettingsPopUp_OkText").transform.localPosition = new Vector3(102, -140, -0.2f);
+                GameObject.Find("IngameSettingsPopUp_BackText").transform.localPosition = new Vector3(-70, -140, -0.2f);
+                GameObject.Find("IngameSettingsPopUp_OkText").transform.localPosition = new Vector3(116, -140, -0.2f);
             }
             else
             {

@@ -250,11 +250,10 @@ public class Screen_Rules : MonoBehaviour
 	// Update is called once per frame
 	public void Update () 
 	{
-		if ( GameManager.Instance.INCLUDE_PHOTON )
+		if ( GameManager.Instance.INCLUDE_PHOTON && IngameLogic.Instance.GetCurrentGameMode() == 2200 )
 		{
 			// Nothing below runs until the room has been joined, so neither continue nor back
-			// responds while connecting. With Photon included, this also holds in modes that never
-			// started a connection from this screen.
+			// responds while connecting. Other modes start no connection here and do not wait.
 			if (PhotonNetwork.connectionStateDetailed != PeerState.Joined)
 			{
 				Debug.Log("Waiting for Connection");
@@ -352,7 +351,8 @@ public class Screen_Rules : MonoBehaviour
 	{
 		// Unity's immediate-mode GUI is redrawn every frame. Until the room is joined, it shows
 		// only the detailed connection state. After that, it lists the players, and while fewer
-		// than two are in the room it shows the waiting message. This matches the gate in Update.
+		// than two are in the room it shows the waiting message. In mode 2200 this matches the gate
+		// in Update.
 		if ( GameManager.Instance.INCLUDE_PHOTON )
 		{
 			if (PhotonNetwork.connectionStateDetailed != PeerState.Joined)

@@ -23,13 +23,13 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void OnlyTheNetworkModeConnectsAndOtherModesWaitForAConnection()
+	public void OnlyTheNetworkModeConnectsAndOtherModesGoOnWithoutAConnection()
 	{
-		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_OkButton\nwait 3\nshow\n",
-			"--platform", "100", "--photon");
+		string output = GameRun.PlayFresh("wait 5\nclick MainMenu_SinglePlayerButtonSprite\nclick IngameSettingsPopUp_OkButton\nwait 3\n"
+			+ "click RulesMenu_ContinueButtonSprite\nwait 2\n", "--platform", "100", "--photon");
 		Assert.Contains("[log] STARTING GAME MODE: 2000", output);
 		Assert.DoesNotContain("Instantiate Random Connector", output);
-		Assert.Contains("[log] Waiting for Connection", output);
-		Assert.Contains("  [gui] Disconnected", output);
+		Assert.DoesNotContain("Waiting for Connection", output);
+		Assert.Equal(Constants.GLOBAL_WEAPONS_MENU, Host.CurrentScene);
 	}
 }

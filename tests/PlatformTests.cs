@@ -25,6 +25,11 @@ public class PlatformTests
 		int resume = output.IndexOf("[audio] MusicSource resume MainMenu");
 		Assert.True(play >= 0 && play < pause && pause < resume, output);
 		Assert.Equal(play, output.LastIndexOf("[audio] MusicSource play MainMenu"));
+
+		// On Android the analytics session ends with the pause and starts again on the return.
+		string android = GameRun.PlayFresh("wait 5\npause\nwait 2\nresume\nwait 2\n", "--platform", "200");
+		int end = android.IndexOf("[analytics] session end");
+		Assert.True(end >= 0 && android.IndexOf("[analytics] session start", end) > end, android);
 	}
 
 	[Fact]

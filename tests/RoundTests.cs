@@ -70,6 +70,10 @@ public class RoundTests
 		Assert.Contains("IngameSkipRound_OUYA (640,44,-5) sprite=Generic_CTRL_Top", shows[2]);
 		Assert.Contains("[scene] ResultScene", shows[2]);
 		Assert.Equal(0, IngameLogic.Instance.GetNumberOfPlayersAlive());
+
+		// The D-pad's up and left together steer north-west.
+		string dpad = GameRun.PlayFresh(PadToRound + "keys Joystick1Button8 Joystick1Button10 x10\nshow\n", "--platform", "300", "--seed", "5");
+		Assert.Contains("IngamePlayer1 (277.33,574.67,7.98)", dpad);
 	}
 
 	// The PS3 build is a console too: player one on the first pad, the others computer players.
@@ -129,6 +133,58 @@ public class RoundTests
 		Assert.False(players[1].CanMove());
 		Assert.Same(players[1].GetAccordingGameObject().transform, GameObject.Find("HitByFreezeGun").transform.parent);
 		Assert.Equal(23, players[0].GetCurrentNumberOfBullets());
+	}
+
+	// With a low-numbered player dead, a computer player's gun still aims at one of the others alive.
+	[Fact]
+	public void AComputerPlayerAimsItsGunAtAnOpponentStillAlive()
+	{
+		IngamePlayer[] players = Arena();
+		players[0].StartSkipKill(Time.time);
+		players[1].ForcePosition(new Vector2(400f, 360f));
+		players[2].ForcePosition(new Vector2(400f, 600f));
+		players[3].ForcePosition(new Vector2(400f, 120f));
+		players[1].CollectWeapon(GlobalDefines.WEAPON_ASSAULTRIFLE);
+		int shots = 0;
+		for (int i = 0; i < 20; i++)
+		{
+			IngameInputManager.InputPair input = new IngamePlayerAI(players[1]).GetAIInput();
+			if (!input.Action)
+				continue;
+			shots++;
+			Assert.True(input.Direction == GameDefines.INPUT_DIR_NORTH || input.Direction == GameDefines.INPUT_DIR_SOUTH, "aimed " + input.Direction);
+		}
+		Assert.True(shots > 0);
+	}
+
+	// After the first item each next one draws a wait of its own, of 2-6 s.
+	[Fact]
+	public void LaterItemsEachDrawTheirShorterWait()
+	{
+		Arena();
+		IngameItemManager item = new IngameItemManager();
+		item.ResetForNextRound();
+		item.SetAccordingGameObject(GameObject.CreatePlaceholder("IngameItem"));
+		int shortest = int.MaxValue;
+		for (int i = 0; i < 6; i++)
+		{
+			for (int frames = 0; !item.CollectItem(); frames++)
+			{
+				Assert.True(frames < 600, "item " + (i + 1) + " never came");
+				Host.Frame();
+				item.Update();
+			}
+			int waited = 0;
+			for (; !item.IsOnMap() && waited <= 600; waited++)
+			{
+				Host.Frame();
+				item.Update();
+			}
+			Assert.True(waited <= (0.15f + 6f) * 60 + 2, "item " + (i + 2) + " came after " + waited + " frames");
+			shortest = System.Math.Min(shortest, waited);
+		}
+		// The first item's wait is never under 4 s.
+		Assert.True(shortest < 4 * 60, "the shortest wait was " + shortest + " frames");
 	}
 
 	[Fact]

@@ -36,6 +36,8 @@ public class RulesTests
 		player.ForcePosition(new Vector2(inner + 20, 360));
 		Assert.True(IngameCollisionDetector.CheckCollision(left, player));
 		Assert.Equal(10f, IngameCollisionDetector.GetAbsoluteIntersectionAmountOnXAxis(left, player), 3);
+		// A box lying inside the other's span overlaps it by its own size on that axis.
+		Assert.Equal(player.CollisionRect.height, IngameCollisionDetector.GetAbsoluteIntersectionAmountOnYAxis(left, player), 3);
 		Assert.Equal(IngameInputManager.DIRECTION_THREEOCLOCK, left.PushDirection());
 
 		IngameWall top = Wall(IngameWall.TYPE_WALL_TOP);
@@ -43,6 +45,7 @@ public class RulesTests
 		player.ForcePosition(new Vector2(640, top.CollisionRect.y + 5));
 		Assert.True(IngameCollisionDetector.CheckCollision(top, player));
 		Assert.Equal(15f, IngameCollisionDetector.GetAbsoluteIntersectionAmountOnYAxis(top, player), 3);
+		Assert.Equal(player.CollisionRect.width, IngameCollisionDetector.GetAbsoluteIntersectionAmountOnXAxis(top, player), 3);
 	}
 
 	[Fact]
@@ -76,17 +79,20 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void TheChosenLanguageIsKeptFromOneSaveGameToTheNext()
+	public void TheChosenLanguageAndEveryTrophyAreKeptFromOneSaveGameToTheNext()
 	{
 		GameRun.NewPrefsFile();
 		SaveGame first = new SaveGame();
 		first.LoadFromDisc();
 		first.SetLanguage(Constants.LANG_DUTCH);
+		first.ReportAchievement(17);
 		first.SaveToDisc();
 
 		PlayerPrefs.Reload();
 		SaveGame next = new SaveGame();
 		next.LoadFromDisc();
 		Assert.Equal(Constants.LANG_DUTCH, next.GetLanguage());
+		Assert.True(next.HasWonAchievement(17));
+		Assert.False(next.HasWonAchievement(16));
 	}
 }
