@@ -44,29 +44,27 @@ public static class IngameCollisionDetector
     /// </summary>
     public static float GetAbsoluteIntersectionAmountOnYAxis(ICollidable firstObj, ICollidable secondObj)
     {
-        float a = 0, b = 0, c = 0, d = 0, e = 0;
+        float upperTop = 0, upperBottom = 0, lowerTop = 0, lowerBottom = 0;
         if (firstObj.CollisionRect.y + firstObj.CollisionRect.height > secondObj.CollisionRect.y + secondObj.CollisionRect.height)
         {
-            b = firstObj.CollisionRect.y + firstObj.CollisionRect.height;
-            c = firstObj.CollisionRect.y;
-            d = secondObj.CollisionRect.y + secondObj.CollisionRect.height;
-            e = secondObj.CollisionRect.y;
+            upperTop = firstObj.CollisionRect.y + firstObj.CollisionRect.height;
+            upperBottom = firstObj.CollisionRect.y;
+            lowerTop = secondObj.CollisionRect.y + secondObj.CollisionRect.height;
+            lowerBottom = secondObj.CollisionRect.y;
         }
         else
         {
-            b = secondObj.CollisionRect.y + secondObj.CollisionRect.height;
-            c = secondObj.CollisionRect.y;
-            d = firstObj.CollisionRect.y + firstObj.CollisionRect.height;
-            e = firstObj.CollisionRect.y;
+            upperTop = secondObj.CollisionRect.y + secondObj.CollisionRect.height;
+            upperBottom = secondObj.CollisionRect.y;
+            lowerTop = firstObj.CollisionRect.y + firstObj.CollisionRect.height;
+            lowerBottom = firstObj.CollisionRect.y;
         }
 
         // A gap between the boxes would give a negative overlap, so it is clamped to 0.
-        if (d < c)
+        if (lowerTop < upperBottom)
             return 0;
 
-        a = d - Mathf.Max(c, e);
-
-        return a;
+        return lowerTop - Mathf.Max(upperBottom, lowerBottom);
     }
 
 
@@ -75,27 +73,25 @@ public static class IngameCollisionDetector
     /// </summary>
     public static float GetAbsoluteIntersectionAmountOnXAxis(ICollidable firstObj, ICollidable secondObj)
     {
-        float a = 0, b = 0, c = 0, d = 0, e = 0;
+        float rightBoxRight = 0, rightBoxLeft = 0, leftBoxRight = 0, leftBoxLeft = 0;
         if (firstObj.CollisionRect.x + firstObj.CollisionRect.width > secondObj.CollisionRect.x + secondObj.CollisionRect.width)
         {
-            b = firstObj.CollisionRect.x + firstObj.CollisionRect.width;
-            c = firstObj.CollisionRect.x;
-            d = secondObj.CollisionRect.x + secondObj.CollisionRect.width;
-            e = secondObj.CollisionRect.x;
+            rightBoxRight = firstObj.CollisionRect.x + firstObj.CollisionRect.width;
+            rightBoxLeft = firstObj.CollisionRect.x;
+            leftBoxRight = secondObj.CollisionRect.x + secondObj.CollisionRect.width;
+            leftBoxLeft = secondObj.CollisionRect.x;
         }
         else
         {
-            b = secondObj.CollisionRect.x + secondObj.CollisionRect.width;
-            c = secondObj.CollisionRect.x;
-            d = firstObj.CollisionRect.x + firstObj.CollisionRect.width;
-            e = firstObj.CollisionRect.x;
+            rightBoxRight = secondObj.CollisionRect.x + secondObj.CollisionRect.width;
+            rightBoxLeft = secondObj.CollisionRect.x;
+            leftBoxRight = firstObj.CollisionRect.x + firstObj.CollisionRect.width;
+            leftBoxLeft = firstObj.CollisionRect.x;
         }
 
-        if (d < c)
+        if (leftBoxRight < rightBoxLeft)
             return 0;
 
-        a = d - Mathf.Max(c, e);
-
-        return a;
+        return leftBoxRight - Mathf.Max(rightBoxLeft, leftBoxLeft);
     }
 }

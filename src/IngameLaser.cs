@@ -32,7 +32,7 @@ public class IngameLaser : MonoBehaviour
     public void ChooseTarget()
     {
         bool foundTarget = false;
-        int tryC = 0;
+        int tryCount = 0;
         int newTarget = -1;
 
         bool foundAnyPlayer = false;
@@ -57,9 +57,9 @@ public class IngameLaser : MonoBehaviour
         // position is used instead.
         while (!foundTarget)
         {
-            if (tryC < 100)
+            if (tryCount < 100)
             {
-                tryC++;
+                tryCount++;
                 newTarget = UnityEngine.Random.Range(0, 4);
                 if ((newTarget != m_OwnerId) && IngameLogic.Instance.GetPlayer(newTarget).IsAlive() &&
                     !IngameLogic.Instance.GetPlayer(newTarget).IsBurnedToAshes())

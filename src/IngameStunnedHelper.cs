@@ -26,8 +26,8 @@ public class IngameStunnedHelper : MonoBehaviour {
 		if (m_FadingOut) {
 			if (Time.time - m_StartFadeOutTime < FADE_OUT_TIME) {
 				// Fraction of the fade done, 0 to 1; e.g. 0.25 s into a 1 s fade gives alpha 0.75.
-				float timeElapsed = (Time.time-m_StartFadeOutTime) / FADE_OUT_TIME;
-				m_Sprite.color = new Color(1.0f,1.0f,1.0f,1.0f-timeElapsed);
+				float fadeProgress = (Time.time-m_StartFadeOutTime) / FADE_OUT_TIME;
+				m_Sprite.color = new Color(1.0f,1.0f,1.0f,1.0f-fadeProgress);
 			} else {
 				m_FadingOut = false;
 				Destroy(this.gameObject);

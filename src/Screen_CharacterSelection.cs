@@ -84,34 +84,34 @@ public class Screen_CharacterSelection : MonoBehaviour {
 		m_FinishedTime = 0.0f;
 		
 		if (GameManager.Instance.UseMenuControllerInput()) {
-			GameObject gfxBtn = (GameObject)Instantiate(GameManager.Instance.OUYA_BackBtn);
-			gfxBtn.transform.parent = m_BackButtonText.transform;
-			gfxBtn.transform.localPosition = new Vector3(-40.0f,-5.0f,-0.1f);
+			GameObject gfxBackBtn = (GameObject)Instantiate(GameManager.Instance.OUYA_BackBtn);
+			gfxBackBtn.transform.parent = m_BackButtonText.transform;
+			gfxBackBtn.transform.localPosition = new Vector3(-40.0f,-5.0f,-0.1f);
 			
 			// Platform 300 keeps the sprite as instantiated; 340 swaps in its own larger button
 			// art; every other platform gets the generic art.
 			if(GameManager.Instance.CURRENT_BUILDPLATFORM == 300){}
 			else if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340){
-				gfxBtn.GetComponent<tk2dSprite>().spriteId = gfxBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
-				gfxBtn.GetComponent<tk2dSprite>().scale*=1.8f;
+				gfxBackBtn.GetComponent<tk2dSprite>().spriteId = gfxBackBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
+				gfxBackBtn.GetComponent<tk2dSprite>().scale*=1.8f;
 			}
-			else gfxBtn.GetComponent<tk2dSprite>().spriteId = gfxBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_Back");
+			else gfxBackBtn.GetComponent<tk2dSprite>().spriteId = gfxBackBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_Back");
 						
 			m_BackButtonText.anchor = TextAnchor.MiddleLeft;
 			m_BackButtonText.scale = new Vector3(0.5f,0.5f,1.0f);
 			m_BackButton.transform.localPosition = new Vector3(34.0f,-10.0f,1.0f);
 			m_BackButtonText.transform.localPosition = new Vector3(-544.0f,4.0f,0.0f);
 			
-			GameObject gfxBtn1 = (GameObject)Instantiate(GameManager.Instance.OUYA_ConfirmBtn);
-			gfxBtn1.transform.parent = m_ContinueButtonText.transform;
-			gfxBtn1.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
+			GameObject gfxConfirmBtn = (GameObject)Instantiate(GameManager.Instance.OUYA_ConfirmBtn);
+			gfxConfirmBtn.transform.parent = m_ContinueButtonText.transform;
+			gfxConfirmBtn.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
 			
 			if(GameManager.Instance.CURRENT_BUILDPLATFORM == 300){}
 			else if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340){
-				gfxBtn1.GetComponent<tk2dSprite>().spriteId = gfxBtn1.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
-				gfxBtn1.GetComponent<tk2dSprite>().scale*=1.8f;
+				gfxConfirmBtn.GetComponent<tk2dSprite>().spriteId = gfxConfirmBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
+				gfxConfirmBtn.GetComponent<tk2dSprite>().scale*=1.8f;
 			}
-			else gfxBtn1.GetComponent<tk2dSprite>().spriteId = gfxBtn1.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_OK");
+			else gfxConfirmBtn.GetComponent<tk2dSprite>().spriteId = gfxConfirmBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_OK");
 			
 			m_ContinueButtonText.anchor = TextAnchor.MiddleLeft;
 			m_ContinueButtonText.scale = new Vector3(0.5f,0.5f,1.0f);

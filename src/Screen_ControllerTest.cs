@@ -3,7 +3,7 @@ using UnityEngine;
 /// Logs Accept and Back presses from controllers 1 to 16 as on-screen text.
 /// </summary>
 public class Screen_ControllerTest : MonoBehaviour {
-	int bla = 0;
+	int frameCounter = 0;
 	string inputText = string.Empty;
 	
 	public void Start() {
@@ -15,12 +15,12 @@ public class Screen_ControllerTest : MonoBehaviour {
 	}
 	
 	public void Update() {
-		bla++;
+		frameCounter++;
 		// The status line is appended about every 300 frames; the text is never trimmed, so it
 		// keeps growing.
-		if(bla > 300){
+		if(frameCounter > 300){
 		CheckControllers();
-		bla = 0;
+		frameCounter = 0;
 		}
 		for (int i=1;i<17;i++) {
 			if (InputHelper.Instance.ControllerButtonAccept(i)) {

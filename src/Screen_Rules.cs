@@ -19,11 +19,11 @@ public class Screen_Rules : MonoBehaviour
 	private tk2dSprite					m_FirstButtonSprite;
 	private tk2dSprite					m_SecondButtonSprite;
 	
-	private ClickableTK2DSpriteButton	m_MobileFirstButton;
-	private ClickableTK2DSpriteButton 	m_MobileFirstButtonBox;
-	
-	private ClickableTK2DSpriteButton	m_MobileSecondButton;
+	private ClickableTK2DSpriteButton	m_MobileFirstButtonBox;
 	private ClickableTK2DSpriteButton 	m_MobileSecondButtonBox;
+	
+	private ClickableTK2DSpriteButton	m_MobileFirstButton;
+	private ClickableTK2DSpriteButton 	m_MobileSecondButton;
 	
 	
 	public void Start () 
@@ -125,11 +125,11 @@ public class Screen_Rules : MonoBehaviour
 			m_FirstButtonSprite 	= GameObject.Find("RulesMobileChoose_Touch_Checkbox").GetComponent<tk2dSprite>();
 			m_SecondButtonSprite 	= GameObject.Find("RulesMobileChoose_VC_Checkbox").GetComponent<tk2dSprite>();
 			
-			m_MobileFirstButton 	= GameObject.Find("RulesMobileChoose_Touch_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
-			m_MobileFirstButtonBox 	= GameObject.Find("RulesMobileChoose_VC_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileFirstButtonBox 	= GameObject.Find("RulesMobileChoose_Touch_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileSecondButtonBox 	= GameObject.Find("RulesMobileChoose_VC_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
 			
-			m_MobileSecondButton 	= GameObject.Find("RulesMobileChoose_Touch").GetComponent<ClickableTK2DSpriteButton>();
-			m_MobileSecondButtonBox	= GameObject.Find("RulesMobileChoose_VC").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileFirstButton 	= GameObject.Find("RulesMobileChoose_Touch").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileSecondButton	= GameObject.Find("RulesMobileChoose_VC").GetComponent<ClickableTK2DSpriteButton>();
 		}
 	}
 	
@@ -209,11 +209,11 @@ public class Screen_Rules : MonoBehaviour
 			m_FirstButtonSprite 	= GameObject.Find("RulesMobileChoose_Touch_Checkbox").GetComponent<tk2dSprite>();
 			m_SecondButtonSprite 	= GameObject.Find("RulesMobileChoose_VC_Checkbox").GetComponent<tk2dSprite>();
 			
-			m_MobileFirstButton 	= GameObject.Find("RulesMobileChoose_Touch_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
-			m_MobileFirstButtonBox 	= GameObject.Find("RulesMobileChoose_VC_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileFirstButtonBox 	= GameObject.Find("RulesMobileChoose_Touch_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileSecondButtonBox 	= GameObject.Find("RulesMobileChoose_VC_Checkbox").GetComponent<ClickableTK2DSpriteButton>();
 			
-			m_MobileSecondButton 	= GameObject.Find("RulesMobileChoose_Touch").GetComponent<ClickableTK2DSpriteButton>();
-			m_MobileSecondButtonBox	= GameObject.Find("RulesMobileChoose_VC").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileFirstButton 	= GameObject.Find("RulesMobileChoose_Touch").GetComponent<ClickableTK2DSpriteButton>();
+			m_MobileSecondButton	= GameObject.Find("RulesMobileChoose_VC").GetComponent<ClickableTK2DSpriteButton>();
 		}
 		
 	}

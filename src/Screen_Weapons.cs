@@ -58,9 +58,9 @@ public class Screen_Weapons : MonoBehaviour {
 		// the text is shrunk to half scale to make room for it.
 		if(GameManager.Instance.UseMenuControllerInput()){
 			
-			GameObject backHit = (GameObject) Instantiate(GameManager.Instance.OUYA_BackBtn);
-			backHit.transform.parent = m_BackButtonText.transform;
-			backHit.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);			
+			GameObject backHint = (GameObject) Instantiate(GameManager.Instance.OUYA_BackBtn);
+			backHint.transform.parent = m_BackButtonText.transform;
+			backHint.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);			
 			
 			// On build platform 300 the prefab's own sprite stays. On 340 a separate sprite is
 			// used and scaled by 1.8. Every other platform gets the generic sprite.
@@ -68,12 +68,12 @@ public class Screen_Weapons : MonoBehaviour {
 			{
 				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
 				{
-					backHit.GetComponent<tk2dSprite>().spriteId = backHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
-					backHit.GetComponent<tk2dSprite>().scale =  backHit.GetComponent<tk2dSprite>().scale * 1.8f;
+					backHint.GetComponent<tk2dSprite>().spriteId = backHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
+					backHint.GetComponent<tk2dSprite>().scale =  backHint.GetComponent<tk2dSprite>().scale * 1.8f;
 				}
 				else
 				{
-					backHit.GetComponent<tk2dSprite>().spriteId = backHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_Back");
+					backHint.GetComponent<tk2dSprite>().spriteId = backHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_Back");
 				}
 			}
 			
@@ -83,20 +83,20 @@ public class Screen_Weapons : MonoBehaviour {
 			m_BackButton.transform.localPosition = new Vector3(34.0f,-10.0f,1.0f);
 			m_BackButtonText.transform.localPosition = new Vector3(-1032.0f,-8.0f,0.0f);
 			
-			GameObject contHit = (GameObject) Instantiate(GameManager.Instance.OUYA_ConfirmBtn);
-			contHit.transform.parent = m_ContinueButtonText.transform;
-			contHit.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
+			GameObject contHint = (GameObject) Instantiate(GameManager.Instance.OUYA_ConfirmBtn);
+			contHint.transform.parent = m_ContinueButtonText.transform;
+			contHint.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
 			
 			if(GameManager.Instance.CURRENT_BUILDPLATFORM != 300)
 			{
 				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
 				{
-					contHit.GetComponent<tk2dSprite>().spriteId = contHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
-					contHit.GetComponent<tk2dSprite>().scale =  contHit.GetComponent<tk2dSprite>().scale * 1.8f;
+					contHint.GetComponent<tk2dSprite>().spriteId = contHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
+					contHint.GetComponent<tk2dSprite>().scale =  contHint.GetComponent<tk2dSprite>().scale * 1.8f;
 				}
 				else
 				{
-					contHit.GetComponent<tk2dSprite>().spriteId = contHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_OK");
+					contHint.GetComponent<tk2dSprite>().spriteId = contHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_OK");
 				}
 			}
 			
@@ -158,20 +158,20 @@ public class Screen_Weapons : MonoBehaviour {
 		
 			if(GameManager.Instance.UseMenuControllerInput()){
 			
-			GameObject backHit = (GameObject) Instantiate(GameManager.Instance.OUYA_BackBtn);
-			backHit.transform.parent = m_BackButtonText.transform;
-			backHit.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);			
+			GameObject backHint = (GameObject) Instantiate(GameManager.Instance.OUYA_BackBtn);
+			backHint.transform.parent = m_BackButtonText.transform;
+			backHint.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);			
 			
 			if(GameManager.Instance.CURRENT_BUILDPLATFORM != 300)
 			{
 				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
 				{
-					backHit.GetComponent<tk2dSprite>().spriteId = backHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
-					backHit.GetComponent<tk2dSprite>().scale =  backHit.GetComponent<tk2dSprite>().scale * 1.8f;
+					backHint.GetComponent<tk2dSprite>().spriteId = backHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
+					backHint.GetComponent<tk2dSprite>().scale =  backHint.GetComponent<tk2dSprite>().scale * 1.8f;
 				}
 				else
 				{
-					backHit.GetComponent<tk2dSprite>().spriteId = backHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_Back");
+					backHint.GetComponent<tk2dSprite>().spriteId = backHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_Back");
 				}
 			}
 			
@@ -181,20 +181,20 @@ public class Screen_Weapons : MonoBehaviour {
 			m_BackButton.transform.localPosition = new Vector3(34.0f,-10.0f,1.0f);
 			m_BackButtonText.transform.localPosition = new Vector3(-1032.0f,-8.0f,0.0f);
 			
-			GameObject contHit = (GameObject) Instantiate(GameManager.Instance.OUYA_ConfirmBtn);
-			contHit.transform.parent = m_ContinueButtonText.transform;
-			contHit.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
+			GameObject contHint = (GameObject) Instantiate(GameManager.Instance.OUYA_ConfirmBtn);
+			contHint.transform.parent = m_ContinueButtonText.transform;
+			contHint.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
 			
 			if(GameManager.Instance.CURRENT_BUILDPLATFORM != 300)
 			{
 				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
 				{
-					contHit.GetComponent<tk2dSprite>().spriteId = contHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
-					contHit.GetComponent<tk2dSprite>().scale =  contHit.GetComponent<tk2dSprite>().scale * 1.8f;
+					contHint.GetComponent<tk2dSprite>().spriteId = contHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
+					contHint.GetComponent<tk2dSprite>().scale =  contHint.GetComponent<tk2dSprite>().scale * 1.8f;
 				}
 				else
 				{
-					contHit.GetComponent<tk2dSprite>().spriteId = contHit.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_OK");
+					contHint.GetComponent<tk2dSprite>().spriteId = contHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Generic_CTRL_OK");
 				}
 			}
 			

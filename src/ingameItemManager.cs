@@ -362,10 +362,9 @@ public class IngameItemManager : ICollidable
 	
 	public void Push(UnityEngine.Vector2 pushVector)
 	{	
-		// Despite its name, this value is the new y position, and the depth is recomputed from it.
-		float itemXPos = m_GameObject.transform.position.y + pushVector.y;
+		float itemYPos = m_GameObject.transform.position.y + pushVector.y;
 		
-		m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x + pushVector.x, itemXPos, GetZPosition(itemXPos));
+		m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x + pushVector.x, itemYPos, GetZPosition(itemYPos));
 	}
 	
 	/// <summary>
