@@ -1,5 +1,5 @@
 /// <summary>
-/// Input types, input directions, the build ids of the input manager and the item types.
+/// Input types, input directions, a build id of the input manager and the item types.
 /// </summary>
 public class GameDefines {
 	// input types; the Rules screen stores 0 (on-screen stick) and 2 (touch), and IngameLogic
@@ -33,14 +33,7 @@ public class GameDefines {
 	public const int INPUT_DIR_WEST = 7;
 	public const int INPUT_DIR_NORTH_WEST = 8;
 	
-	// Build ids of IngameInputManager.GetInputType, which lists the console and PC_ONE platforms
-	// (300, 320, 340, 400) by number beside these: the mobile builds, PC_TWO, and one id that is
-	// no platform.
-	public const int BUILD_OUYA = (int)Constants.BUILD_PLATFORM.iOS_FREE;
-	public const int BUILD_ANDROID_OUYA_WITHOUT_FAN = (int)Constants.BUILD_PLATFORM.iOS_FULL;
-	public const int BUILD_ANDROID_GOOGLE_PLAY_OUYA_SWITCH = (int)Constants.BUILD_PLATFORM.ANDROID_FREE;
-	public const int BUILD_ANDROID_GOOGLE_PLAY_OUYA_SWITCH_2 = (int)Constants.BUILD_PLATFORM.ANDROID_FULL;
-	public const int BUILD_ANDROID_GOOGLE_PLAY_PLAYSTATION_MOGA_PRO_PICO = (int)Constants.BUILD_PLATFORM.PC_TWO;
+	// A build id of IngameInputManager.GetInputType that is no platform.
 	public const int BUILD_ANDROID_GOOGLE_PLAY_AMAZON_OUYA = 600;
 	
 	// Item types are the weapon ids of GlobalDefines. New items are rolled in [GRENADE, MAX).

@@ -8,18 +8,11 @@ using UnityEngine;
 public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResumeListener
 {
 
-    // Game states passed to LoadNextScene. Leaving the main menu goes to the rules, where the game
-    // mode given with it is started.
-    public const int SCREENID_MAINMENU = (int)Constants.GAMESTATE.RULES;
+    // game state passed to LoadNextScene
     public const int SCREENID_DONATION = (int)Constants.GAMESTATE.DONATEMENU;
 
-    // game modes
-    public const int SCREENID_LEVELSELECTIONMENU = IngameConstants.GAMEMODE_LOCAL_SINGLEPLAYER;
-    public const int PLAYMODE_INITED_TUTORIAL_2200 = IngameConstants.GAMEMODE_WIFI_MULTIPLAYER;
-
-    // build platforms (OSX uses the Tolex glyphs of the Amazon console)
+    // build platform
     public const int BUILD_IOS = (int)Constants.BUILD_PLATFORM.iOS_FREE;
-    public const int BUILD_OSX = (int)Constants.BUILD_PLATFORM.AMAZON_CONSOLE;
 
     // player slots for IngameInputManager.GetInputType, the player types of IngameConstants
     public const int INPUTMAPPING_PLAYERONE = IngameConstants.PLAYERTYPE_LOCAL;

@@ -607,7 +607,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 		
 		switch(GameManager.Instance.CURRENT_BUILDPLATFORM)
 		{
-			case GameDefines.BUILD_OUYA: case GameDefines.BUILD_ANDROID_OUYA_WITHOUT_FAN: case GameDefines.BUILD_ANDROID_GOOGLE_PLAY_OUYA_SWITCH: case GameDefines.BUILD_ANDROID_GOOGLE_PLAY_OUYA_SWITCH_2:
+			case (int)Constants.BUILD_PLATFORM.iOS_FREE: case (int)Constants.BUILD_PLATFORM.iOS_FULL: case (int)Constants.BUILD_PLATFORM.ANDROID_FREE: case (int)Constants.BUILD_PLATFORM.ANDROID_FULL:
 			
 				switch(playerType)
 				{
@@ -644,7 +644,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 				}
 				break;
 			
-			case 300: case 320: case 340: case 500:
+			case (int)Constants.BUILD_PLATFORM.OUYA: case (int)Constants.BUILD_PLATFORM.GAMESTICK: case (int)Constants.BUILD_PLATFORM.AMAZON_CONSOLE: case (int)Constants.BUILD_PLATFORM.PS3:
 				
 				switch(playerType)
 				{
@@ -672,7 +672,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 				}
 				break;
 		
-			case 400:
+			case (int)Constants.BUILD_PLATFORM.PC_ONE:
 			
 				switch(playerType)
 				{
@@ -695,7 +695,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 				}
 				break;		
 			
-			case GameDefines.BUILD_ANDROID_GOOGLE_PLAY_PLAYSTATION_MOGA_PRO_PICO:
+			case (int)Constants.BUILD_PLATFORM.PC_TWO:
 			
 				UnityEngine.Debug.Log("TODO! CHECK INPUT");
 				

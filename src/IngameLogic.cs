@@ -364,7 +364,7 @@ public class IngameLogic : MonoBehaviour {
 			if(GameManager.Instance.CURRENT_BUILDPLATFORM != GameManager.BUILD_IOS){
 				if(GameManager.Instance.UseMenuControllerInput()){
 					GameObject.Find("IngameSkipRound_OUYA").renderer.enabled = true;
-					if(GameManager.Instance.CURRENT_BUILDPLATFORM == GameManager.BUILD_OSX){
+					if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX){
 						GameObject.Find("IngameSkipRound_OUYA").GetComponent<tk2dSprite>().spriteId = GameObject.Find("IngameSkipRound_OUYA").GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Top");
 						GameObject.Find("IngameSkipRound_OUYA").GetComponent<tk2dSprite>().scale = GameObject.Find("IngameSkipRound_OUYA").GetComponent<tk2dSprite>().scale * 1.8f;
 					}else{

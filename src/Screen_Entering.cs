@@ -92,13 +92,13 @@ public class Screen_Entering : MonoBehaviour
         }
         
         // Hide all four bubbles first. Only local players' bubbles are shown again, and in the
-        // tutorial mode none are.
+        // network mode none are.
         for(int i=0;i<4;++i)
         {
             GameObject.Find("EnteringScenePlayer"+(i+1)+"_Bubble").renderer.enabled = false;
             GameObject.Find("EnteringScenePlayer"+(i+1)+"_BubbleText").renderer.enabled = false;
         }
-        if( IngameLogic.Instance.GetCurrentGameMode() != GameManager.PLAYMODE_INITED_TUTORIAL_2200 )
+        if( IngameLogic.Instance.GetCurrentGameMode() != IngameConstants.GAMEMODE_WIFI_MULTIPLAYER )
         {
             for( int i=0;i<IngameLogic.Instance.GetNumberOfLocalPlayers();++i )
             {

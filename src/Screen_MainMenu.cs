@@ -253,7 +253,7 @@ public class Screen_MainMenu : MonoBehaviour
                     //play the SFX
                     SoundManager.Instance.FireSound(GlobalDefines.MENU_SELECT_SFX);
                     //Load the Level Scene
-                    GameManager.Instance.LoadNextScene(GameManager.SCREENID_MAINMENU, 2200);
+                    GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.RULES, IngameConstants.GAMEMODE_WIFI_MULTIPLAYER);
                     
                 }
             }
@@ -382,7 +382,7 @@ public class Screen_MainMenu : MonoBehaviour
                     IngameLogic.Instance.SetNumberOfRoundsToWin(m_PopUpIngameSettingsRoundToWin);
 
                     //Load the Level Scene
-                    GameManager.Instance.LoadNextScene(GameManager.SCREENID_MAINMENU, 2100);
+                    GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.RULES, IngameConstants.GAMEMODE_LOCAL_MULTIPLAYER);
                    
                 }
                 else
@@ -390,7 +390,7 @@ public class Screen_MainMenu : MonoBehaviour
                     IngameLogic.Instance.SetNumberOfRoundsToWin(m_PopUpIngameSettingsRoundToWin);
 
                     //Load the Level Scene
-                    GameManager.Instance.LoadNextScene(GameManager.SCREENID_MAINMENU, GameManager.SCREENID_LEVELSELECTIONMENU);
+                    GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.RULES, IngameConstants.GAMEMODE_LOCAL_SINGLEPLAYER);
                 }
             }
 
