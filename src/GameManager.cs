@@ -94,7 +94,7 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
             }
             
             ChartboostAndroid.cacheMoreApps();
-            ChartboostAndroid.cacheInterstitial((String)null);
+            ChartboostAndroid.cacheInterstitial(null);
 
 
             
@@ -250,9 +250,9 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
             
             // The ad caches are only refilled when empty, so a cached ad is kept until it has been
             // shown.
-            if(!ChartboostAndroid.hasCachedInterstitial((String) null))
+            if(!ChartboostAndroid.hasCachedInterstitial(null))
             {
-                ChartboostAndroid.cacheInterstitial((String) null);
+                ChartboostAndroid.cacheInterstitial(null);
             }
             
             if(!ChartboostAndroid.hasCachedMoreApps())
@@ -593,27 +593,27 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
         // texts.
         switch(m_SaveGame.GetLanguage())
         {
-            case (int)Constants.LANG_ENGLISH:
+            case Constants.LANG_ENGLISH:
                 loka = ((TextAsset)Resources.Load ("Loka/SciFighters_English"));
                 m_CurrentLokaText = loka.text;
                 break;
-            case (int)Constants.LANG_GERMAN:
+            case Constants.LANG_GERMAN:
                 loka = ((TextAsset)Resources.Load ("Loka/SciFighters_German"));
                 m_CurrentLokaText = loka.text;
                 break;
-            case (int)Constants.LANG_FRENCH:
+            case Constants.LANG_FRENCH:
                 loka = ((TextAsset)Resources.Load ("Loka/SciFighters_French"));
                 m_CurrentLokaText = loka.text;
                 break;
-            case (int)Constants.LANG_DUTCH:
+            case Constants.LANG_DUTCH:
                 loka = ((TextAsset)Resources.Load ("Loka/SciFighters_Dutch"));
                 m_CurrentLokaText = loka.text;
                 break;
-            case (int)Constants.LANG_RUSSIAN:
+            case Constants.LANG_RUSSIAN:
                 loka = ((TextAsset)Resources.Load ("Loka/SciFighters_Russian"));
                 m_CurrentLokaText = loka.text;
                 break;
-            case (int)Constants.LANG_JAPANESE:
+            case Constants.LANG_JAPANESE:
                 loka = ((TextAsset)Resources.Load ("Loka/SciFighters_Japanese"));
                 m_CurrentLokaText = loka.text;
                 break;
@@ -1087,26 +1087,26 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
         {
             switch(charNr)
             {
-                case (int)Constants.CHAR_CAPTAIN_GRITT:
+                case Constants.CHAR_CAPTAIN_GRITT:
                     return "CAPTAIN GRITT THRASHWOOD";
-                case (int)Constants.CHAR_POLLY_DEVEAUX:
+                case Constants.CHAR_POLLY_DEVEAUX:
                     return "POLLY DEVEAUX";
-                case (int)Constants.CHAR_P30:
+                case Constants.CHAR_P30:
                     return "P30";
-                case (int)Constants.CHAR_SKIP_SMALLMAN:
+                case Constants.CHAR_SKIP_SMALLMAN:
                     return "SKIP SMALLMAN";
             }
         }else
         {
             switch(charNr)
             {
-                case (int)Constants.CHAR_CAPTAIN_GRITT:
+                case Constants.CHAR_CAPTAIN_GRITT:
                     return "CAPTAIN GRITT";
-                case (int)Constants.CHAR_POLLY_DEVEAUX:
+                case Constants.CHAR_POLLY_DEVEAUX:
                     return "POLLY DEVEAUX";
-                case (int)Constants.CHAR_P30:
+                case Constants.CHAR_P30:
                     return "P30";
-                case (int)Constants.CHAR_SKIP_SMALLMAN:
+                case Constants.CHAR_SKIP_SMALLMAN:
                     return "SKIP SMALLMAN";
             }
         }
@@ -1284,7 +1284,7 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
             {
                 if(IS_AMAZON_BUILD)
                 {
-                    AGSLeaderboardsClient.SubmitScore("LEADID_SCIFI_MATCHES_OFFLINE", (long)m_SaveGame.GetNumberOf5RoundMatchesWon());
+                    AGSLeaderboardsClient.SubmitScore("LEADID_SCIFI_MATCHES_OFFLINE", m_SaveGame.GetNumberOf5RoundMatchesWon());
                 }
             }
 
@@ -1315,7 +1315,7 @@ public class GameManager : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IResum
             {
                 if(IS_AMAZON_BUILD)
                 {
-                    AGSLeaderboardsClient.SubmitScore("LEADID_SCIFI_ROUNDS_OFFLINE", (long)m_SaveGame.GetNumberOfRoundsWon());
+                    AGSLeaderboardsClient.SubmitScore("LEADID_SCIFI_ROUNDS_OFFLINE", m_SaveGame.GetNumberOfRoundsWon());
                 }
             }
 

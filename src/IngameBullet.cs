@@ -42,10 +42,9 @@ public class IngameBullet : ICollidable
         // Bullet type 1 is the grenade
         if (m_BulletType == 1)
         {
-            float actTime = Time.time;
             // Falls linearly from 1 at the throw to 0 after 0.9 seconds, e.g. 0.45 s in gives 0.5
             // and so half the starting speed.
-            float timeLeft = 1f - (actTime - m_StartedThrowingTime) / 0.9f;
+            float timeLeft = 1f - (Time.time - m_StartedThrowingTime) / 0.9f;
 
             float xPos = 0;
             float yPos = 0;

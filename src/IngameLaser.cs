@@ -162,8 +162,6 @@ public class IngameLaser : MonoBehaviour
             return 0.0f;
         }
 
-        float tmpVal = yPos /720.0f;
-
-        return tmpVal * 10.0f;
+        return yPos /720.0f * 10.0f;
     }
 }

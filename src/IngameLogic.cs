@@ -862,7 +862,7 @@ public class IngameLogic : MonoBehaviour {
 							playerCarriedHit = true;
 						}
 						if(playerHit || playerCarriedHit){
-							float player_pushDistance = PushPlayerAwayFromWall(i,j);
+							PushPlayerAwayFromWall(i,j);
 							for(int k=0;k<4;k++){
 								if(j!=k){//dublicate not necessary, but then add about 0.02f extra ;)
 									if(CollisionPlayerVsPlayer(j,k)){
@@ -874,16 +874,16 @@ public class IngameLogic : MonoBehaviour {
 					}
 				}
 				if(CollisionWallHitsMonster(i)){
-					float monster_pushDistance = PushMonsterAwayFromWall(i);
+					PushMonsterAwayFromWall(i);
 				}
 				if(CollisionWallHitsItem(i)){
-					float item_pushDistance = PushItemAwayFromWall(i);
+					PushItemAwayFromWall(i);
 				}
 				
 				for(int j=0;j<m_IngameBullets.Count;j++){
 					if(((IngameBullet)m_IngameBullets[j]).GetBulletType() == IngameWeapon.WEAPON_GRENADE){
 						if(CollisionWallHitsBullet(i,j)){
-							float bullet_pushDistance = PushBulletAwayFromWall(i,j);
+							PushBulletAwayFromWall(i,j);
 						}
 					}
 				}

@@ -83,7 +83,7 @@ public class IngameMonster : ICollidable
 	/// </summary>
 	public IngameInputManager.InputPair GetAIInput()
 	{
-		IngameInputManager.InputPair inputs; inputs = new IngameInputManager.InputPair();
+		IngameInputManager.InputPair inputs = new IngameInputManager.InputPair();
 		
 		// Strict comparison: with a 1 second timer the decision happens on the first frame more
 		// than one second after the last change.
@@ -95,17 +95,13 @@ public class IngameMonster : ICollidable
 			// while chasing the direction is re-aimed every 0.3 to 0.6 seconds.
 			ReseedTimeToMoveInOneDirection();
 			
-			int baitedPlayer; baitedPlayer = -1;
-			
-			baitedPlayer = SeeingBaitNearby();
+			int baitedPlayer = SeeingBaitNearby();
 			
 			if (baitedPlayer != -1)
 			{
 				ReseedTimeToMoveInOneDirectionWhileCatchingBait();
 				// see bait
-				int calculatedDirection; calculatedDirection = GlobalDefines.GetDirectionTowards (m_GameObject.transform.position, IngameLogic.Instance.GetPlayer(baitedPlayer).GetAccordingGameObject().transform.position);
-				
-				m_Direction = calculatedDirection;
+				m_Direction = GlobalDefines.GetDirectionTowards (m_GameObject.transform.position, IngameLogic.Instance.GetPlayer(baitedPlayer).GetAccordingGameObject().transform.position);
 			}
 			else
 			{
@@ -159,15 +155,15 @@ public class IngameMonster : ICollidable
 	{
 		if(IngameLogic.Instance.IsThereABaitedPlayer())
 		{
-			float distance; distance = 550.0f;
-			int baitedPlayer; baitedPlayer = -1;
+			float distance = 550.0f;
+			int baitedPlayer = -1;
 			// Assumes four player slots, each with a scene object; a lured player without one
 			// would fail here.
 			for (int i = 0; i < 4; i++)
 			{
 				if (IngameLogic.Instance.GetPlayer (i).IsBaited ())
 				{
-					float calcDistance; calcDistance = UnityEngine.Vector2.Distance ((UnityEngine.Vector2)m_GameObject.transform.position, (UnityEngine.Vector2)IngameLogic.Instance.GetPlayer (i).GetAccordingGameObject().transform.position);
+					float calcDistance = UnityEngine.Vector2.Distance ((UnityEngine.Vector2)m_GameObject.transform.position, (UnityEngine.Vector2)IngameLogic.Instance.GetPlayer (i).GetAccordingGameObject().transform.position);
 					if (distance > calcDistance)
 					{
 						distance = calcDistance;

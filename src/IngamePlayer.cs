@@ -226,7 +226,7 @@ public class IngamePlayer : ICollidable
                         
                         // Multiplied by frame time, so the factor becomes this frame's share of
                         // the move.
-                        timeLeft = (float)timeLeft * timeDelta;
+                        timeLeft = timeLeft * timeDelta;
                         
                         float xPos = 0;
                         float yPos = 0;

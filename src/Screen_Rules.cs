@@ -360,7 +360,7 @@ public class Screen_Rules : MonoBehaviour
 				GUILayout.BeginArea(new Rect(10, 10, Screen.width / 4, Screen.height - 100));
 				
 				GUI.contentColor = Color.black;
-				GUILayout.Label( PhotonNetwork.connectionStateDetailed.ToString(), new GUILayoutOption[0] );
+				GUILayout.Label( PhotonNetwork.connectionStateDetailed.ToString() );
 				
 				GUILayout.EndArea();
 				return;
@@ -372,19 +372,19 @@ public class Screen_Rules : MonoBehaviour
 			
 			GUI.contentColor = Color.black;
 				
-			GUILayout.Label("Your (random) name: " + PhotonNetwork.playerName, new GUILayoutOption[0]);
+			GUILayout.Label("Your (random) name: " + PhotonNetwork.playerName);
 
-			GUILayout.Label(PhotonNetwork.playerList.Length + " players in this room.", new GUILayoutOption[0]);
+			GUILayout.Label(PhotonNetwork.playerList.Length + " players in this room.");
 			
-			GUILayout.Label("The others are:", new GUILayoutOption[0]);
+			GUILayout.Label("The others are:");
 			foreach (PhotonPlayer p in PhotonNetwork.otherPlayers)
 			{
-				GUILayout.Label(p.ID.ToString(), new GUILayoutOption[0]);
+				GUILayout.Label(p.ID.ToString());
 			}
 
 			if (PhotonNetwork.playerList.Length < 2)
 			{
-				GUILayout.Label("Waiting for another player to let you start the game", new GUILayoutOption[0]);
+				GUILayout.Label("Waiting for another player to let you start the game");
 			}
 			
 			GUILayout.EndArea();

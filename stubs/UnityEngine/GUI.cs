@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GUI, GUILayout, GUILayoutOption and TextAnchor (Unity 4 immediate-mode GUI).
+// Stand-in for UnityEngine.GUI, GUILayout and TextAnchor (Unity 4 immediate-mode GUI).
 // Nothing is drawn: the texts of labels and buttons drawn in a frame's OnGUI are kept for Host.Show, and
 // GUI.Button returns true in the frame the host pressed the button with that label (Host.PressGuiButton).
 using System.Collections.Generic;
@@ -59,12 +59,9 @@ namespace UnityEngine {
 		public static void EndArea () {
 		}
 
-		public static void Label (string text, params GUILayoutOption[] options) {
+		public static void Label (string text) {
 			GUI.Draw(text);
 		}
-	}
-
-	public sealed class GUILayoutOption {
 	}
 
 	public enum TextAnchor {
