@@ -1372,7 +1372,7 @@ public class IngameLogic : MonoBehaviour {
 		return pushAmount;
 	}
 	
-	private float PushPlayerAwayFromWall(int wall, int player){//method: 3
+	private float PushPlayerAwayFromWall(int wall, int player){
 		//calculate push amount, rewind movement and move
 		
 		float pushAmount = 0.0f;
@@ -1447,7 +1447,7 @@ public class IngameLogic : MonoBehaviour {
 		return (pushAmount + pushAmountCarried);
 	}
 	
-	private float PushBulletAwayFromWall(int wall, int bullet){//method: 4
+	private float PushBulletAwayFromWall(int wall, int bullet){
 		//calculate push amount, rewind movement and move
 		float pushAmount = 0.0f;
 		Vector2 pushVector = new Vector2(0.0f,0.0f);
@@ -1477,7 +1477,7 @@ public class IngameLogic : MonoBehaviour {
 		return pushAmount;
 	}
 	
-	private void PushPlayerAwayFromPlayer(int pushingPlayer, int pushedPlayer, int pushDirection){//method: 5
+	private void PushPlayerAwayFromPlayer(int pushingPlayer, int pushedPlayer, int pushDirection){
 		//calculate push amount, rewind movement and move
 		float pushAmount = 0.0f;
 		Vector2 pushVector = new Vector2(0.0f,0.0f);
