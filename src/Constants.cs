@@ -4,8 +4,7 @@
 /// </summary>
 public class Constants {
 	
-	// The screens and the input manager also compare CURRENT_BUILDPLATFORM with these numbers
-	// written out (300 OUYA, 340 Amazon, 400/450 PC...).
+	// build platforms, the values of GameManager.CURRENT_BUILDPLATFORM
 	public enum BUILD_PLATFORM {
 		iOS_FREE = 100,
 		iOS_FULL = 150,
@@ -19,7 +18,7 @@ public class Constants {
 		PS3 = 500
 	}
 	
-	// The screens pass 100, 200, 300, 500, 1000 and 1200 to LoadNextScene as plain numbers.
+	// game states, the targets of GameManager.LoadNextScene
 	public enum GAMESTATE {
 		MAINMENU = 100,
 		RULES = 200,

@@ -2,8 +2,7 @@
 /// Input types, input directions, a build id of the input manager and the item types.
 /// </summary>
 public class GameDefines {
-	// input types; the Rules screen stores 0 (on-screen stick) and 2 (touch), and IngameLogic
-	// counts players whose input is not 200 as human
+	// input types
 	public const int INPUT_TYPE_VIRTUAL_CONTROLLER_01 = 0;
 	public const int INPUT_TYPE_VIRTUAL_CONTROLLER_02 = 1;
 	public const int INPUT_TYPE_TOUCH = 2;

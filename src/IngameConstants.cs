@@ -2,7 +2,7 @@
 /// Game modes, player types and level settings of a match.
 /// </summary>
 public class IngameConstants {
-	// game modes; the screens also compare with 2000, 2100 and 2200 written out
+	// game modes
 	public const int GAMEMODE_LOCAL_SINGLEPLAYER = 2000;
 	public const int GAMEMODE_LOCAL_MULTIPLAYER = 2100;
 	public const int GAMEMODE_WIFI_MULTIPLAYER = 2200;

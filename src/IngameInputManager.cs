@@ -85,7 +85,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 			if(inputType != GameDefines.INPUT_TYPE_VIRTUAL_CONTROLLER_01)
 				continue;
 			
-			if(IngameLogic.Instance.GetCurrentGameMode() == 2100)
+			if(IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_LOCAL_MULTIPLAYER)
 			{
 				if(!createdController2Visualisation)
 				{
@@ -253,7 +253,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 		
 		// In game mode 2000 every slot reads pad index 0. Otherwise the slot is shifted by one, so
 		// slot 0 reads GamePad.Index value 1.
-		if(IngameLogic.Instance.GetCurrentGameMode() == 2000)
+		if(IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_LOCAL_SINGLEPLAYER)
 			playerId = 0;
 		else
 			playerId++;

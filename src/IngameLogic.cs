@@ -725,7 +725,7 @@ public class IngameLogic : MonoBehaviour {
 			if(!m_SkipRoundShown){
 				int numberOfPlayersStillControlling = 0;
 				for(int i=0;i<4;i++){
-					if(m_Players[i].GetInputType() != 200){
+					if(m_Players[i].GetInputType() != GameDefines.INPUT_TYPE_ARTIFICIAL_INTELLIGENCE){
 						if(m_Players[i].IsAlive() || m_Players[i].IsDying()){
 							numberOfPlayersStillControlling++;
 						}

@@ -90,8 +90,8 @@ public class Screen_CharacterSelection : MonoBehaviour {
 			
 			// Platform 300 keeps the sprite as instantiated; 340 swaps in its own larger button
 			// art; every other platform gets the generic art.
-			if(GameManager.Instance.CURRENT_BUILDPLATFORM == 300){}
-			else if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340){
+			if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.OUYA){}
+			else if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX){
 				gfxBackBtn.GetComponent<tk2dSprite>().spriteId = gfxBackBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
 				gfxBackBtn.GetComponent<tk2dSprite>().scale*=1.8f;
 			}
@@ -106,8 +106,8 @@ public class Screen_CharacterSelection : MonoBehaviour {
 			gfxConfirmBtn.transform.parent = m_ContinueButtonText.transform;
 			gfxConfirmBtn.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
 			
-			if(GameManager.Instance.CURRENT_BUILDPLATFORM == 300){}
-			else if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340){
+			if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.OUYA){}
+			else if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX){
 				gfxConfirmBtn.GetComponent<tk2dSprite>().spriteId = gfxConfirmBtn.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
 				gfxConfirmBtn.GetComponent<tk2dSprite>().scale*=1.8f;
 			}
@@ -143,7 +143,7 @@ public class Screen_CharacterSelection : MonoBehaviour {
 				UpdateControllerInput();
 				
 				// In mode 2000 controller 0 may also confirm, besides the player whose turn it is.
-				if (InputHelper.Instance.ControllerButtonAccept(IngameLogic.Instance.GetCurrentPlayerToChooseCharacter()) || Input.GetKeyDown(KeyCode.Return) || (IngameLogic.Instance.GetCurrentGameMode() == 2000 && InputHelper.Instance.ControllerButtonAccept(0))) {
+				if (InputHelper.Instance.ControllerButtonAccept(IngameLogic.Instance.GetCurrentPlayerToChooseCharacter()) || Input.GetKeyDown(KeyCode.Return) || (IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_LOCAL_SINGLEPLAYER && InputHelper.Instance.ControllerButtonAccept(0))) {
 					confirmInput = true;
 				}
 				
@@ -155,7 +155,7 @@ public class Screen_CharacterSelection : MonoBehaviour {
 			if ((m_ContinueButton.WasButtonHit() || confirmInput) && m_ChosenChar != -1) {
 					// In mode 2200 the choice goes through the network so two players cannot take
 					// the same character.
-					if (IngameLogic.Instance.GetCurrentGameMode() == 2200) 
+					if (IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_WIFI_MULTIPLAYER) 
 						HandleOnlineSelected();
 					else {
 						IngameLogic.Instance.SetCurrentPlayerCharacter(m_ChosenChar);
@@ -169,7 +169,7 @@ public class Screen_CharacterSelection : MonoBehaviour {
 					}
 			} else if (m_BackButton.WasButtonHit() || cancelInput) {
 				IngameLogic.Instance.ResetCurrentPlayerCharacter();
-				GameManager.Instance.LoadNextScene(500, -1);
+				GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.LOAD_CHAR_SELECT, -1);
 			}
 				else {		
 					for (int i=0;i<4;i++) {
@@ -187,7 +187,7 @@ public class Screen_CharacterSelection : MonoBehaviour {
 			// Waits 1.2 seconds after a choice so the teleport effect and sound can play before
 			// the scene changes.
 			if ((Time.time-m_FinishedTime) > 1.2f) {
-				GameManager.Instance.LoadNextScene(500);
+				GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.LOAD_CHAR_SELECT);
 			}
 		}
 	}

@@ -89,7 +89,7 @@ public class Screen_Donate : MonoBehaviour, OuyaSDK.IMenuAppearingListener, Ouya
 	
         if( InputHelper.Instance.ControllerButtonBack(1) || Input.GetKeyDown(KeyCode.Escape) )
         {
-            GameManager.Instance.LoadNextScene(100);
+            GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.MAINMENU);
         }		
     }
 

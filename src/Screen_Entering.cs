@@ -54,7 +54,7 @@ public class Screen_Entering : MonoBehaviour
         // initialized.
         if( ( Time.time - m_ScreenStartTime) > 3f && IngameLogic.Instance.IsGameInitialized() )
 		{			
-			GameManager.Instance.LoadNextScene(1000);
+			GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.INGAME);
 			return;
 		}			
 	}

@@ -687,7 +687,7 @@ public class Screen_MainMenu : MonoBehaviour
             // Only the alpha is lowered, to 0.3, and the text colour is kept.
             m_StartLocalMultiplayerText.color = new Color(m_StartLocalMultiplayerText.color.r, m_StartLocalMultiplayerText.color.g, m_StartLocalMultiplayerText.color.b, 0.3f);
             m_StartLocalMultiplayerText.Commit();
-            if (GameManager.Instance.CURRENT_BUILDPLATFORM == 200)
+            if (GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.GPLAY)
             {
                 m_LocalMultiplayerOverlay.GetComponent<tk2dSprite>().spriteId = m_LocalMultiplayerOverlay.GetComponent<tk2dSprite>().GetSpriteIdByName("Full Only");
             }

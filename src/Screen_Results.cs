@@ -169,12 +169,12 @@ public class Screen_Results : MonoBehaviour
 					if(GameManager.Instance.ShowDonationPopUp())
 					{
 						// Visit donation screen
-						GameManager.Instance.LoadNextScene(1200);
+						GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.DONATEMENU);
 					}
 					else
 					{
 						// Go to Select Screen
-						GameManager.Instance.LoadNextScene(100);
+						GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.MAINMENU);
 					}
 					return;
 				}
@@ -189,12 +189,12 @@ public class Screen_Results : MonoBehaviour
 				if(GameManager.Instance.ShowDonationPopUp())
 				{
 					// Visit donation screen
-					GameManager.Instance.LoadNextScene(1200);
+					GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.DONATEMENU);
 				}
 				else
 				{
 					// Go to Select Screen
-					GameManager.Instance.LoadNextScene(100);
+					GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.MAINMENU);
 				}
 				return;
 			}

@@ -34,7 +34,7 @@ public class Screen_Rules : MonoBehaviour
 		// back to this screen does not connect a second time. The "1" passed to
 		// ConnectUsingSettings is the game version string; clients only meet others using the same
 		// string.
-		if ( IngameLogic.Instance.GetCurrentGameMode() == 2200 && PhotonNetwork.connectionState == ConnectionState.Disconnected )
+		if ( IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_WIFI_MULTIPLAYER && PhotonNetwork.connectionState == ConnectionState.Disconnected )
 		{
 			Debug.Log("Instantiate Random Connector");
 			PhotonNetwork.ConnectUsingSettings("1");
@@ -67,9 +67,9 @@ public class Screen_Rules : MonoBehaviour
 			GameObject BackButton = (GameObject)Instantiate( GameManager.Instance.OUYA_BackBtn );
 		    BackButton.transform.parent 			= m_BackButtonText.transform;
 			BackButton.transform.localPosition 		= new Vector3( -40,0,-0.1f );
-			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != 300 )
+			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA )
 			{
-				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == 340 )
+				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX )
 				{
 					BackButton.GetComponent<tk2dSprite>().spriteId 		= BackButton.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
 					BackButton.GetComponent<tk2dSprite>().scale = BackButton.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -88,9 +88,9 @@ public class Screen_Rules : MonoBehaviour
 			GameObject NextButton = (GameObject)Instantiate( GameManager.Instance.OUYA_ConfirmBtn );
 		    NextButton.transform.parent 			= m_ContinueButtonText.transform;
 			NextButton.transform.localPosition 		= new Vector3( -40,0,-0.1f );
-			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != 300 )
+			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA )
 			{
-				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == 340 )
+				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX )
 				{
 					NextButton.GetComponent<tk2dSprite>().spriteId 		= NextButton.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
 					NextButton.GetComponent<tk2dSprite>().scale = NextButton.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -158,9 +158,9 @@ public class Screen_Rules : MonoBehaviour
 		    BackButton.transform.parent 			= m_BackButtonText.transform;
 			BackButton.transform.localPosition 		= new Vector3( -40,0,-0.1f );
 			
-			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != 300 )
+			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA )
 			{
-				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == 340 )
+				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX )
 				{
 					BackButton.GetComponent<tk2dSprite>().spriteId 		= BackButton.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
 					BackButton.GetComponent<tk2dSprite>().scale = BackButton.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -179,9 +179,9 @@ public class Screen_Rules : MonoBehaviour
 			GameObject NextButton = (GameObject)Instantiate( GameManager.Instance.OUYA_ConfirmBtn );
 		    NextButton.transform.parent 			= m_ContinueButtonText.transform;
 			NextButton.transform.localPosition 		= new Vector3( -40,0,-0.1f );
-			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != 300 )
+			if ( GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA )
 			{
-				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == 340 )
+				if ( GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX )
 				{
 					NextButton.GetComponent<tk2dSprite>().spriteId 		= NextButton.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
 					NextButton.GetComponent<tk2dSprite>().scale = NextButton.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -229,7 +229,7 @@ public class Screen_Rules : MonoBehaviour
 	/// </summary>
 	public bool ShowMobileSelection()
 	{
-		if ( IngameLogic.Instance.GetCurrentGameMode() == 2100 )
+		if ( IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_LOCAL_MULTIPLAYER )
 		{
 			return false;
 		}
@@ -239,10 +239,10 @@ public class Screen_Rules : MonoBehaviour
 		}
 		
 		// In the mobile versions, we need to make the user decide which control scheme he wants to have
-		return 	( GameManager.Instance.CURRENT_BUILDPLATFORM == 200 ) ||
-				( GameManager.Instance.CURRENT_BUILDPLATFORM == 250 ) ||
-				( GameManager.Instance.CURRENT_BUILDPLATFORM == 100 ) ||
-				( GameManager.Instance.CURRENT_BUILDPLATFORM == 150 );
+		return 	( GameManager.Instance.CURRENT_BUILDPLATFORM == (int)Constants.BUILD_PLATFORM.ANDROID_FREE ) ||
+				( GameManager.Instance.CURRENT_BUILDPLATFORM == (int)Constants.BUILD_PLATFORM.ANDROID_FULL ) ||
+				( GameManager.Instance.CURRENT_BUILDPLATFORM == (int)Constants.BUILD_PLATFORM.iOS_FREE ) ||
+				( GameManager.Instance.CURRENT_BUILDPLATFORM == (int)Constants.BUILD_PLATFORM.iOS_FULL );
 	}
 	
 	
@@ -250,7 +250,7 @@ public class Screen_Rules : MonoBehaviour
 	// Update is called once per frame
 	public void Update () 
 	{
-		if ( GameManager.Instance.INCLUDE_PHOTON && IngameLogic.Instance.GetCurrentGameMode() == 2200 )
+		if ( GameManager.Instance.INCLUDE_PHOTON && IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_WIFI_MULTIPLAYER )
 		{
 			// Nothing below runs until the room has been joined, so neither continue nor back
 			// responds while connecting. Other modes start no connection here and do not wait.
@@ -323,24 +323,24 @@ public class Screen_Rules : MonoBehaviour
 			{
 				if ( m_ChosenFirstWay )
 				{
-					IngameLogic.Instance.SetPlayerOneInputtype( 2 );
+					IngameLogic.Instance.SetPlayerOneInputtype( GameDefines.INPUT_TYPE_TOUCH );
 				}
 				else
 				{
-					IngameLogic.Instance.SetPlayerOneInputtype( 0 );
+					IngameLogic.Instance.SetPlayerOneInputtype( GameDefines.INPUT_TYPE_VIRTUAL_CONTROLLER_01 );
 				}
 			}
 			
 			// The chosen input type has to be stored before the scene changes, because this screen
 			// is unloaded with the scene.
-			GameManager.Instance.LoadNextScene( 300 );
+			GameManager.Instance.LoadNextScene( (int)Constants.GAMESTATE.WEAPONS );
 		}
 		
 		// Back is checked after continue, so if both fire in the same frame, both scene loads are
 		// requested.
 		if ( m_BackButton.WasButtonHit() || backClick )
 		{
-			GameManager.Instance.LoadNextScene( 100 );
+			GameManager.Instance.LoadNextScene( (int)Constants.GAMESTATE.MAINMENU );
 		}
 		
 	}
@@ -420,7 +420,7 @@ public class Screen_Rules : MonoBehaviour
 		
 		// The single action and walk labels are used only on platform 340. Everywhere else they
 		// are emptied so they stay blank.
-		if ( GameManager.Instance.CURRENT_BUILDPLATFORM == 340 )
+		if ( GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX )
 		{
 			GameObject.Find("RulesAction_Text").GetComponent<tk2dTextMesh>().text 	= GameManager.Instance.GetLokaElement("DescriptionSingleAction");
 			GameObject.Find("RulesAction_Text").GetComponent<tk2dTextMesh>().Commit();
@@ -479,10 +479,10 @@ public class Screen_Rules : MonoBehaviour
 		m_ControlScheme.gameObject.renderer.enabled = true;
 		switch( GameManager.Instance.CURRENT_BUILDPLATFORM )
 		{
-			case 200:
-			case 250:
-			case 100:
-			case 150:
+			case (int)Constants.BUILD_PLATFORM.ANDROID_FREE:
+			case (int)Constants.BUILD_PLATFORM.ANDROID_FULL:
+			case (int)Constants.BUILD_PLATFORM.iOS_FREE:
+			case (int)Constants.BUILD_PLATFORM.iOS_FULL:
 				if ( GameManager.Instance.UseMenuControllerInput() )
 				{
 					Debug.LogWarning("TODO: ADD GENERIC CONROLLER IMAGE HERE!");
@@ -491,7 +491,7 @@ public class Screen_Rules : MonoBehaviour
 				}
 				else
 				{
-					if ( IngameLogic.Instance.GetCurrentGameMode() == 2100 )
+					if ( IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_LOCAL_MULTIPLAYER )
 					{
 						m_ControlScheme.spriteId = m_ControlScheme.GetSpriteIdByName("HowToControl_Mobile_Multi");
 					}
@@ -505,20 +505,20 @@ public class Screen_Rules : MonoBehaviour
 					}
 				}
 			break;
-			case 300:
+			case (int)Constants.BUILD_PLATFORM.OUYA:
 				m_ControlScheme.spriteId = m_ControlScheme.GetSpriteIdByName("HowToControl_OUYA");
 			break;
-			case 320:
+			case (int)Constants.BUILD_PLATFORM.GAMESTICK:
 				m_ControlScheme.spriteId = m_ControlScheme.GetSpriteIdByName("HowToControl_GameStick");
 			break;
-			case 340:
+			case (int)Constants.BUILD_PLATFORM.AMAZON_CONSOLE:
 				m_ControlScheme.spriteId = m_ControlScheme.GetSpriteIdByName("HowToControl_Amazon");
 			break;
-			case 400:
-			case 450:
+			case (int)Constants.BUILD_PLATFORM.PC_ONE:
+			case (int)Constants.BUILD_PLATFORM.PC_TWO:
 				// Platforms 400 and 450 choose the multi or single control picture from the game
 				// mode. Mode 2100 shows the multi picture.
-				if ( IngameLogic.Instance.GetCurrentGameMode() == 2100 )
+				if ( IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_LOCAL_MULTIPLAYER )
 				{
 					m_ControlScheme.spriteId = m_ControlScheme.GetSpriteIdByName("HowToControl_PC_Multi");
 				}
@@ -527,7 +527,7 @@ public class Screen_Rules : MonoBehaviour
 					m_ControlScheme.spriteId = m_ControlScheme.GetSpriteIdByName("HowToControl_PC_Single");
 				}
 			break;
-			case 500:
+			case (int)Constants.BUILD_PLATFORM.PS3:
 				m_ControlScheme.spriteId = m_ControlScheme.GetSpriteIdByName("HowToControl_PS3");
 			break;
 		}

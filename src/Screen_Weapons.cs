@@ -25,7 +25,7 @@ public class Screen_Weapons : MonoBehaviour {
 		// The server or client role is set only when Photon is included and the game mode is 2200.
 		// Otherwise IngameLogic keeps whatever role it already had.
 		if(GameManager.Instance.INCLUDE_PHOTON){
-			if(IngameLogic.Instance.GetCurrentGameMode() == 2200)
+			if(IngameLogic.Instance.GetCurrentGameMode() == IngameConstants.GAMEMODE_WIFI_MULTIPLAYER)
 			{
 				CreateServerClientStructure();
 			}
@@ -64,9 +64,9 @@ public class Screen_Weapons : MonoBehaviour {
 			
 			// On build platform 300 the prefab's own sprite stays. On 340 a separate sprite is
 			// used and scaled by 1.8. Every other platform gets the generic sprite.
-			if(GameManager.Instance.CURRENT_BUILDPLATFORM != 300)
+			if(GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA)
 			{
-				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
+				if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX)
 				{
 					backHint.GetComponent<tk2dSprite>().spriteId = backHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
 					backHint.GetComponent<tk2dSprite>().scale =  backHint.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -87,9 +87,9 @@ public class Screen_Weapons : MonoBehaviour {
 			contHint.transform.parent = m_ContinueButtonText.transform;
 			contHint.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
 			
-			if(GameManager.Instance.CURRENT_BUILDPLATFORM != 300)
+			if(GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA)
 			{
-				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
+				if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX)
 				{
 					contHint.GetComponent<tk2dSprite>().spriteId = contHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
 					contHint.GetComponent<tk2dSprite>().scale =  contHint.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -162,9 +162,9 @@ public class Screen_Weapons : MonoBehaviour {
 			backHint.transform.parent = m_BackButtonText.transform;
 			backHint.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);			
 			
-			if(GameManager.Instance.CURRENT_BUILDPLATFORM != 300)
+			if(GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA)
 			{
-				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
+				if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX)
 				{
 					backHint.GetComponent<tk2dSprite>().spriteId = backHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_Back");
 					backHint.GetComponent<tk2dSprite>().scale =  backHint.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -185,9 +185,9 @@ public class Screen_Weapons : MonoBehaviour {
 			contHint.transform.parent = m_ContinueButtonText.transform;
 			contHint.transform.localPosition = new Vector3(-40.0f,0.0f,-0.1f);
 			
-			if(GameManager.Instance.CURRENT_BUILDPLATFORM != 300)
+			if(GameManager.Instance.CURRENT_BUILDPLATFORM != GlobalDefines.OUYA)
 			{
-				if(GameManager.Instance.CURRENT_BUILDPLATFORM == 340)
+				if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.TOLEX)
 				{
 					contHint.GetComponent<tk2dSprite>().spriteId = contHint.GetComponent<tk2dSprite>().GetSpriteIdByName("Tolex_CTRL_OK");
 					contHint.GetComponent<tk2dSprite>().scale =  contHint.GetComponent<tk2dSprite>().scale * 1.8f;
@@ -228,10 +228,10 @@ public class Screen_Weapons : MonoBehaviour {
 		// Both checks run every frame. If continue and back fire in the same frame, LoadNextScene
 		// is called with 500 and then with 200.
 		if( m_ContinueButton.WasButtonHit() || accept){
-			GameManager.Instance.LoadNextScene(500);
+			GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.LOAD_CHAR_SELECT);
 		}
 		if(m_BackButton.WasButtonHit() || back){
-			GameManager.Instance.LoadNextScene(200);
+			GameManager.Instance.LoadNextScene((int)Constants.GAMESTATE.RULES);
 		}
 	}
 	
@@ -250,7 +250,7 @@ public class Screen_Weapons : MonoBehaviour {
 		
 		// On build platform 200 the notes under weapons 1 and 5 are blanked. On every other
 		// platform both show the same "WeaponsNotInLocalMulti" text.
-		if(GameManager.Instance.CURRENT_BUILDPLATFORM == 200)
+		if(GameManager.Instance.CURRENT_BUILDPLATFORM == GlobalDefines.GPLAY)
 		{
 			m_Weapon01OnlySingle.text = string.Empty;
 			m_Weapon05OnlySingle.text = string.Empty;
