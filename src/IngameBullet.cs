@@ -39,8 +39,7 @@ public class IngameBullet : ICollidable
     // Returns true if it finished
     public bool Update(float timeDelta)
     {
-        // Bullet type 1 is the grenade
-        if (m_BulletType == 1)
+        if (m_BulletType == IngameWeapon.WEAPON_GRENADE)
         {
             // Falls linearly from 1 at the throw to 0 after 0.9 seconds, e.g. 0.45 s in gives 0.5
             // and so half the starting speed.
@@ -64,40 +63,40 @@ public class IngameBullet : ICollidable
             // it is until it explodes.
             switch (m_Direction)
             {
-                case 1: // North
+                case GameDefines.INPUT_DIR_NORTH: // North
                     yPos = m_GameObject.transform.position.y + 325f * timeLeft;
                     m_GameObject.transform.position = new Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                     break;
-                case 2: // North east
+                case GameDefines.INPUT_DIR_NORTH_EAST: // North east
                     // Diagonals use 320 and 260 instead of 400 and 325, so diagonal speed stays
                     // near the straight speed rather than being scaled by root two.
                     xPos = m_GameObject.transform.position.x + 320f * timeLeft;
                     yPos = m_GameObject.transform.position.y + 260f * timeLeft;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
                     break;
-                case 3: // East
+                case GameDefines.INPUT_DIR_EAST: // East
                     xPos = m_GameObject.transform.position.x + 400f * timeLeft;
                     m_GameObject.transform.position = new Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                     break;
-                case 4: // South east
+                case GameDefines.INPUT_DIR_SOUTH_EAST: // South east
                     xPos = m_GameObject.transform.position.x + 320f * timeLeft;
                     yPos = m_GameObject.transform.position.y - 260f * timeLeft;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
                     break;
-                case 5: // South
+                case GameDefines.INPUT_DIR_SOUTH: // South
                     yPos = m_GameObject.transform.position.y - 325f * timeLeft;
                     m_GameObject.transform.position = new Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                     break;
-                case 6: // South west
+                case GameDefines.INPUT_DIR_SOUTH_WEST: // South west
                     xPos = m_GameObject.transform.position.x - 320f * timeLeft;
                     yPos = m_GameObject.transform.position.y - 260f * timeLeft;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
                     break;
-                case 7: // West
+                case GameDefines.INPUT_DIR_WEST: // West
                     xPos = m_GameObject.transform.position.x - 400f * timeLeft;
                     m_GameObject.transform.position = new Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                     break;
-                case 8: // North west
+                case GameDefines.INPUT_DIR_NORTH_WEST: // North west
                     xPos = m_GameObject.transform.position.x - 320f * timeLeft;
                     yPos = m_GameObject.transform.position.y + 260f * timeLeft;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
@@ -112,38 +111,38 @@ public class IngameBullet : ICollidable
             // against 400 going east, and never finishes on its own.
             switch (m_Direction)
             {
-                case 1: // North
+                case GameDefines.INPUT_DIR_NORTH: // North
                     yPos = m_GameObject.transform.position.y + 520f * timeDelta;
                     m_GameObject.transform.position = new Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                     break;
-                case 2: // North east
+                case GameDefines.INPUT_DIR_NORTH_EAST: // North east
                     xPos = m_GameObject.transform.position.x + 512f * timeDelta;
                     yPos = m_GameObject.transform.position.y + 416f * timeDelta;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
                     break;
-                case 3: // East
+                case GameDefines.INPUT_DIR_EAST: // East
                     xPos = m_GameObject.transform.position.x + 640f * timeDelta;
                     m_GameObject.transform.position = new Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                     break;
-                case 4: // South east
+                case GameDefines.INPUT_DIR_SOUTH_EAST: // South east
                     xPos = m_GameObject.transform.position.x + 512f * timeDelta;
                     yPos = m_GameObject.transform.position.y - 416f * timeDelta;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
                     break;
-                case 5: // South
+                case GameDefines.INPUT_DIR_SOUTH: // South
                     yPos = m_GameObject.transform.position.y - 520f * timeDelta;
                     m_GameObject.transform.position = new Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                     break;
-                case 6: // South west
+                case GameDefines.INPUT_DIR_SOUTH_WEST: // South west
                     xPos = m_GameObject.transform.position.x - 512f * timeDelta;
                     yPos = m_GameObject.transform.position.y - 416f * timeDelta;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
                     break;
-                case 7: // West
+                case GameDefines.INPUT_DIR_WEST: // West
                     xPos = m_GameObject.transform.position.x - 640f * timeDelta;
                     m_GameObject.transform.position = new Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                     break;
-                case 8: // North west
+                case GameDefines.INPUT_DIR_NORTH_WEST: // North west
                     xPos = m_GameObject.transform.position.x - 512f * timeDelta;
                     yPos = m_GameObject.transform.position.y + 416f * timeDelta;
                     m_GameObject.transform.position = new Vector3(xPos, yPos, GetZPosition(yPos));
@@ -194,7 +193,7 @@ public class IngameBullet : ICollidable
     {
         get
         {
-            if(GetBulletType() == 1)
+            if(GetBulletType() == IngameWeapon.WEAPON_GRENADE)
             {
                 // The grenade's hit box is a flat 44 by 12 strip centred on x, sitting 52 units
                 // below the object's origin.

@@ -54,7 +54,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 		for(int i = 0; i < 4; i++)
 			m_NewInputs[i] = new System.Collections.ArrayList (32);
 		
-		m_LastFrameInputDir = 0;
+		m_LastFrameInputDir = GameDefines.INPUT_DIR_NONE;
 		m_InputDirFrameCounter = -1;
 	}
 	
@@ -76,7 +76,7 @@ public class IngameInputManager : UnityEngine.MonoBehaviour
 		
 		// The touch smoothing state is reset here so a drag held over from the previous level
 		// cannot carry into the new one.
-		m_LastFrameInputDir = 0;
+		m_LastFrameInputDir = GameDefines.INPUT_DIR_NONE;
 		m_InputDirFrameCounter = -1;
 		
 		for(int i = 0; i < 4; i++)

@@ -12,7 +12,7 @@ public class IngameLaserBulletZoomer : MonoBehaviour
 
     void Start()
     {
-        this.gameObject.transform.localScale = new Vector3(4.0f, 4.0f * xyRatio, 1.0f);
+        this.gameObject.transform.localScale = new Vector3(xStartZoom, xStartZoom * xyRatio, 1.0f);
         zoomStartTime = Time.time;
     }
 
@@ -25,11 +25,11 @@ public class IngameLaserBulletZoomer : MonoBehaviour
 
             // Scale falls linearly from 4 to 0.5, with y always 0.55 times x. At halfway, x = 0.5
             // + 0.5*3.5 = 2.25 and y = 1.2375.
-            this.gameObject.transform.localScale = new Vector3(0.5f + perc * 3.5f, (0.5f + perc * 3.5f) * xyRatio, 1.0f);            
+            this.gameObject.transform.localScale = new Vector3(xEndZoom + perc * 3.5f, (xEndZoom + perc * 3.5f) * xyRatio, 1.0f);            
         }
         else
         {
-            this.gameObject.transform.localScale = new Vector3( 0.5f, 0.5f * xyRatio, 1.0f);
+            this.gameObject.transform.localScale = new Vector3( xEndZoom, xEndZoom * xyRatio, 1.0f);
         }
     }
 

@@ -310,7 +310,7 @@ public class IngameLogic : MonoBehaviour {
 	}
 	
 	private int GetRandomSetting(){
-		return Random.Range(0,3);
+		return Random.Range(IngameConstants.MIN_SETTINGS, IngameConstants.MAX_SETTINGS);
 	}
 	
 	public bool IsGameInitialized(){
@@ -656,7 +656,7 @@ public class IngameLogic : MonoBehaviour {
 				//check for laser impacts
 				if(((GameObject)m_IngameLasers[i]).GetComponent<IngameLaser>().IsShooting()){
 					if(IngameCollisionDetector.CheckCollision(m_Players[player],new Rect(((GameObject)m_IngameLasers[i]).transform.position.x - (64/2),((GameObject)m_IngameLasers[i]).transform.position.y - (48/2),64.0f,48.0f))){
-						m_Players[player].YouAreHitByWeapon(7);
+						m_Players[player].YouAreHitByWeapon(GlobalDefines.WEAPON_LASER);
 						return;
 					}
 				}

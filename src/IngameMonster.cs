@@ -21,7 +21,7 @@ public class IngameMonster : ICollidable
     {
         m_Character = -1;
         m_SavedPosition = UnityEngine.Vector2.zero;
-        m_Direction = 0;
+        m_Direction = GameDefines.INPUT_DIR_NONE;
         m_AI_LastDirChange = 0;
         m_AI_CurrentTimeToMoveInOneDirection = 1;
         m_GameObject = null;
@@ -35,7 +35,7 @@ public class IngameMonster : ICollidable
     {
         m_Character = -1;
         m_SavedPosition = UnityEngine.Vector2.zero;
-        m_Direction = 0;
+        m_Direction = GameDefines.INPUT_DIR_NONE;
         m_AI_LastDirChange = 0;
         m_AI_CurrentTimeToMoveInOneDirection = 1;
         m_GameObject = null;
@@ -74,7 +74,7 @@ public class IngameMonster : ICollidable
     {
         m_AI_LastDirChange = UnityEngine.Time.time;
         m_AI_CurrentTimeToMoveInOneDirection = 1.5f;
-        m_Direction = 0;
+        m_Direction = GameDefines.INPUT_DIR_NONE;
         
     }
 	/// <summary>
@@ -120,13 +120,13 @@ public class IngameMonster : ICollidable
 						// Shifts the opposite by one step and wraps 8 to 0. Starting from 0
 						// (standing still) the result depends on what GetOppositeDirection returns
 						// for 0.
-						if (m_Direction < 8)
+						if (m_Direction < GameDefines.INPUT_DIR_NORTH_WEST)
 						{
 							m_Direction += 1;
 						}
 						else
 						{
-							m_Direction = 0;
+							m_Direction = GameDefines.INPUT_DIR_NONE;
 						}
 					}
 					else
@@ -228,45 +228,45 @@ public class IngameMonster : ICollidable
         switch (direction)
         {
             // up
-            case 1:
+            case GameDefines.INPUT_DIR_NORTH:
                 yPos = m_GameObject.transform.position.y + (70 * 2.3f * 2) * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                 break;
             // up right
-            case 2:
+            case GameDefines.INPUT_DIR_NORTH_EAST:
                 xPos = m_GameObject.transform.position.x + 307.2f * timeDelta;
                 yPos = m_GameObject.transform.position.y + 257.6f * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                 break;
             // right
-            case 3:
+            case GameDefines.INPUT_DIR_EAST:
                 xPos = m_GameObject.transform.position.x + 384f * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                 break;
             // down right
-            case 4:
+            case GameDefines.INPUT_DIR_SOUTH_EAST:
                 xPos = m_GameObject.transform.position.x + 307.2f * timeDelta;
                 yPos = m_GameObject.transform.position.y - 257.6f * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                 break;
             // down
-            case 5:
+            case GameDefines.INPUT_DIR_SOUTH:
                 yPos = m_GameObject.transform.position.y - (70 * 2.3f * 2) * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                 break;
             // down left
-            case 6:
+            case GameDefines.INPUT_DIR_SOUTH_WEST:
                 xPos = m_GameObject.transform.position.x - 307.2f * timeDelta;
                 yPos = m_GameObject.transform.position.y - 257.6f * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                 break;
             // left
-            case 7:
+            case GameDefines.INPUT_DIR_WEST:
                 xPos = m_GameObject.transform.position.x - 384f * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                 break;
             // up left
-            case 8:
+            case GameDefines.INPUT_DIR_NORTH_WEST:
                 xPos = m_GameObject.transform.position.x - 307.2f * timeDelta;
                 yPos = m_GameObject.transform.position.y + 257.6f * timeDelta;
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));

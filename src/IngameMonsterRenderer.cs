@@ -27,7 +27,7 @@ public class IngameMonsterRenderer  {
 	public IngameMonsterRenderer (IngameMonster accMonster) {
 		m_Monster = accMonster;
 		m_MonsterAnimatedSprite = null;
-		m_LastFrameDirection = 0;
+		m_LastFrameDirection = DIRECTION_NONE;
 		m_MonsterType = GlobalDefines.SETTING_LAB;
 	}
 
@@ -121,7 +121,7 @@ public class IngameMonsterRenderer  {
 		case GlobalDefines.SETTING_MANSION:
 			// The mansion sprite needs a horizontal offset of -64 or 64 depending on which half
 			// the direction is in, to stay aligned when mirrored.
-			if (m_Monster.GetDirection () <= 5) {
+			if (m_Monster.GetDirection () <= DIRECTION_DOWN) {
 				m_MonsterSpriteGameObject.transform.localPosition = new Vector3(-64.0f, 
 				                                                                46.0f,
 				                                                                0.0f);
@@ -135,12 +135,12 @@ public class IngameMonsterRenderer  {
 	}
 
 	private bool DirectionsAreOppositeFlipped (int oldDir, int newDir) {
-		if (oldDir <= 5) {
-			if (newDir > 5) {
+		if (oldDir <= DIRECTION_DOWN) {
+			if (newDir > DIRECTION_DOWN) {
 				return true;
 			}
 		} else {
-			if (newDir <= 5) {
+			if (newDir <= DIRECTION_DOWN) {
 				return true;
 			}
 		}

@@ -90,7 +90,7 @@ public class IngamePlayer : ICollidable
         m_RoundsWon = 0;
         m_WonLastRound = false;
         m_SavedPosition = UnityEngine.Vector2.zero;
-        m_Direction = 0;
+        m_Direction = GameDefines.INPUT_DIR_NONE;
         m_Moving = false;
         m_DyingState = DYINGSTATE_ALIVE;
         m_DyingStartTime = 0;
@@ -139,7 +139,7 @@ public class IngamePlayer : ICollidable
     public void ResetForNextRound()
     {
         m_SavedPosition = UnityEngine.Vector2.zero;
-        m_Direction = 0;
+        m_Direction = GameDefines.INPUT_DIR_NONE;
         m_Moving = false;
         m_DyingState = DYINGSTATE_ALIVE;
         m_DyingStartTime = 0;
@@ -237,45 +237,45 @@ public class IngamePlayer : ICollidable
                         switch (m_Direction)
                         {
                             // up
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 yPos = m_GameObject.transform.position.y + (85 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                                 break;
                             // up right
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 xPos = m_GameObject.transform.position.x + (84 * 2f * 4) * timeLeft;
                                 yPos = m_GameObject.transform.position.y + (68 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                                 break;
                             // right
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 xPos = m_GameObject.transform.position.x + (105 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                                 break;
                             // down right
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 xPos = m_GameObject.transform.position.x + (84 * 2f * 4) * timeLeft;
                                 yPos = m_GameObject.transform.position.y - (68 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                                 break;
                             // down
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 yPos = m_GameObject.transform.position.y - (85 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                                 break;
                             // down left
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 xPos = m_GameObject.transform.position.x - (84 * 2f * 4) * timeLeft;
                                 yPos = m_GameObject.transform.position.y - (68 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                                 break;
                             // left
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 xPos = m_GameObject.transform.position.x - (105 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                                 break;
                             // up left
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 xPos = m_GameObject.transform.position.x - (84 * 2f * 4) * timeLeft;
                                 yPos = m_GameObject.transform.position.y + (68 * 2f * 4) * timeLeft;
                                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
@@ -353,7 +353,7 @@ public class IngamePlayer : ICollidable
     /// </summary>
     public bool IsLocalPlayer()
     {
-        return ((m_PlayerType == 0) || (m_PlayerType == 1) || (m_PlayerType == 2) || (m_PlayerType == 3));
+        return ((m_PlayerType == IngameConstants.PLAYERTYPE_LOCAL) || (m_PlayerType == IngameConstants.PLAYERTYPE_LOCAL2) || (m_PlayerType == IngameConstants.PLAYERTYPE_LOCAL3) || (m_PlayerType == IngameConstants.PLAYERTYPE_LOCAL4));
     }
     public void SetInputtype(int newInputtype)
     {
@@ -375,7 +375,7 @@ public class IngamePlayer : ICollidable
         m_CircleGameObject = m_GameObject.transform.FindChild("IngamePlayer" + (GetCharacter() + 1) + "Circle").gameObject;
         m_Renderer.FindPlayerSprite();
         // recreate AI
-        if ((m_PlayerType == 21) || (m_PlayerType == 22) || (m_PlayerType == 23))
+        if ((m_PlayerType == IngameConstants.PLAYERTYPE_COMPUTER) || (m_PlayerType == IngameConstants.PLAYERTYPE_COMPUTER_2) || (m_PlayerType == IngameConstants.PLAYERTYPE_COMPUTER_3))
         {
             m_AI = null;
             m_AI = new IngamePlayerAI(this);
@@ -846,45 +846,45 @@ public class IngamePlayer : ICollidable
         switch (direction)
         {
             // up
-            case 1:
+            case GameDefines.INPUT_DIR_NORTH:
                 yPos = m_GameObject.transform.position.y + (32.5f * 2 * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                 break;
             // up right
-            case 2:
+            case GameDefines.INPUT_DIR_NORTH_EAST:
                 xPos = m_GameObject.transform.position.x + (32 * 2f * 4) * timeDelta * MonsterSlowdown();
                 yPos = m_GameObject.transform.position.y + (26 * 2f * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                 break;
             // right
-            case 3:
+            case GameDefines.INPUT_DIR_EAST:
                 xPos = m_GameObject.transform.position.x + (40 * 2f * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                 break;
             // down right
-            case 4:
+            case GameDefines.INPUT_DIR_SOUTH_EAST:
                 xPos = m_GameObject.transform.position.x + (32 * 2f * 4) * timeDelta * MonsterSlowdown();
                 yPos = m_GameObject.transform.position.y - (26 * 2f * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                 break;
             // down
-            case 5:
+            case GameDefines.INPUT_DIR_SOUTH:
                 yPos = m_GameObject.transform.position.y - (32.5f * 2 * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(m_GameObject.transform.position.x, yPos, GetZPosition(yPos));
                 break;
             // down left
-            case 6:
+            case GameDefines.INPUT_DIR_SOUTH_WEST:
                 xPos = m_GameObject.transform.position.x - (32 * 2f * 4) * timeDelta * MonsterSlowdown();
                 yPos = m_GameObject.transform.position.y - (26 * 2f * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
                 break;
             // left
-            case 7:
+            case GameDefines.INPUT_DIR_WEST:
                 xPos = m_GameObject.transform.position.x - (40 * 2f * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, m_GameObject.transform.position.y, GetZPosition(m_GameObject.transform.position.y));
                 break;
             // up left
-            case 8:
+            case GameDefines.INPUT_DIR_NORTH_WEST:
                 xPos = m_GameObject.transform.position.x - (32 * 2f * 4) * timeDelta * MonsterSlowdown();
                 yPos = m_GameObject.transform.position.y + (26 * 2f * 4) * timeDelta * MonsterSlowdown();
                 m_GameObject.transform.position = new UnityEngine.Vector3(xPos, yPos, GetZPosition(yPos));
@@ -946,7 +946,7 @@ public class IngamePlayer : ICollidable
     {
         float zPos = GetAccordingGameObject().transform.position.z;
 
-        if ((GetDirection() == 1) || (GetDirection() == 2) || (GetDirection() == 8))
+        if ((GetDirection() == GameDefines.INPUT_DIR_NORTH) || (GetDirection() == GameDefines.INPUT_DIR_NORTH_EAST) || (GetDirection() == GameDefines.INPUT_DIR_NORTH_WEST))
         {
             zPos = zPos + 0.1f;
         }

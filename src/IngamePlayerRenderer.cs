@@ -59,8 +59,8 @@ public class IngamePlayerRenderer
         m_PlayerAnimatedSprite = null;
         m_PlayerCircleSprite = null;
 
-        m_LastFrameDirection = 0;
-        m_LastFrameWeaponState = 0;
+        m_LastFrameDirection = GameDefines.INPUT_DIR_NONE;
+        m_LastFrameWeaponState = GlobalDefines.WEAPON_NOWEAPON;
         m_LastFrameMovingState = false;
         m_LastFrameCarryingState = false;
         m_LastFrameWasCarriedState = false;
@@ -89,7 +89,7 @@ public class IngamePlayerRenderer
         // makes Find return null, and GetComponent on it throws.
         switch (m_PlayerChar)
         {
-            case 0:
+            case Constants.CHAR_CAPTAIN_GRITT:
                 m_PlayerSpriteGameObject = UnityEngine.GameObject.Find("IngamePlayer1Sprite");
                 m_PlayerCircleSprite = UnityEngine.GameObject.Find("IngamePlayer1Circle").GetComponent<tk2dSprite>();
                 m_GUIIconSprite = UnityEngine.GameObject.Find("IngamePlayerGUI_01_Icon").GetComponent<tk2dSprite>();
@@ -97,7 +97,7 @@ public class IngamePlayerRenderer
                 m_GUIAmmunition = UnityEngine.GameObject.Find("IngamePlayerGUI_01_AmmuText").GetComponent<tk2dTextMesh>();
                 m_CharPrefix = "P1_";
                 break;
-            case 1:
+            case Constants.CHAR_POLLY_DEVEAUX:
                 m_PlayerSpriteGameObject = UnityEngine.GameObject.Find("IngamePlayer2Sprite");
                 m_PlayerCircleSprite = UnityEngine.GameObject.Find("IngamePlayer2Circle").GetComponent<tk2dSprite>();
                 m_GUIIconSprite = UnityEngine.GameObject.Find("IngamePlayerGUI_02_Icon").GetComponent<tk2dSprite>();
@@ -105,7 +105,7 @@ public class IngamePlayerRenderer
                 m_GUIAmmunition = UnityEngine.GameObject.Find("IngamePlayerGUI_02_AmmuText").GetComponent<tk2dTextMesh>();
                 m_CharPrefix = "P2_";
                 break;
-            case 2:
+            case Constants.CHAR_P30:
                 m_PlayerSpriteGameObject = UnityEngine.GameObject.Find("IngamePlayer3Sprite");
                 m_PlayerCircleSprite = UnityEngine.GameObject.Find("IngamePlayer3Circle").GetComponent<tk2dSprite>();
                 m_GUIIconSprite = UnityEngine.GameObject.Find("IngamePlayerGUI_03_Icon").GetComponent<tk2dSprite>();
@@ -113,7 +113,7 @@ public class IngamePlayerRenderer
                 m_GUIAmmunition = UnityEngine.GameObject.Find("IngamePlayerGUI_03_AmmuText").GetComponent<tk2dTextMesh>();
                 m_CharPrefix = "P3_";
                 break;
-            case 3:
+            case Constants.CHAR_SKIP_SMALLMAN:
                 m_PlayerSpriteGameObject = UnityEngine.GameObject.Find("IngamePlayer4Sprite");
                 m_PlayerCircleSprite = UnityEngine.GameObject.Find("IngamePlayer4Circle").GetComponent<tk2dSprite>();
                 m_GUIIconSprite = UnityEngine.GameObject.Find("IngamePlayerGUI_04_Icon").GetComponent<tk2dSprite>();
@@ -177,23 +177,23 @@ public class IngamePlayerRenderer
             {
                 // Weapon states 1, 2, 3, 4 and 6 each have an icon and make it fully opaque. Any
                 // other state hides it through the default branch.
-                case 6:
+                case GlobalDefines.WEAPON_BAIT:
                     m_GUIIconSprite.spriteId = m_GUIIconSprite.GetSpriteIdByName("Powerup BAIT ICON");
                     m_GUIIconSprite.color = new UnityEngine.Color(1f, 1f, 1f, 1f);
                     break;
-                case 2:
+                case GlobalDefines.WEAPON_ASSAULTRIFLE:
                     m_GUIIconSprite.spriteId = m_GUIIconSprite.GetSpriteIdByName("Powerup ICE CANNON ICON");
                     m_GUIIconSprite.color = new UnityEngine.Color(1f, 1f, 1f, 1f);
                     break;
-                case 4:
+                case GlobalDefines.WEAPON_MONSTER:
                     m_GUIIconSprite.spriteId = m_GUIIconSprite.GetSpriteIdByName("Powerup POTION SPRITER");
                     m_GUIIconSprite.color = new UnityEngine.Color(1f, 1f, 1f, 1f);
                     break;
-                case 1:
+                case GlobalDefines.WEAPON_STUNGUN:
                     m_GUIIconSprite.spriteId = m_GUIIconSprite.GetSpriteIdByName("Powerup stun grenade icon");
                     m_GUIIconSprite.color = new UnityEngine.Color(1f, 1f, 1f, 1f);
                     break;
-                case 3:
+                case GlobalDefines.WEAPON_SUPERSTRENGTH:
                     m_GUIIconSprite.spriteId = m_GUIIconSprite.GetSpriteIdByName("Powerup FIST ICON");
                     m_GUIIconSprite.color = new UnityEngine.Color(1f, 1f, 1f, 1f);
                     break;
@@ -209,9 +209,9 @@ public class IngamePlayerRenderer
         {
             // Only weapon states 1, 2 and 6 show a count. For example, 3 bullets gives "x3". Every
             // other state clears the text.
-            case 1:
-            case 2:
-            case 6:
+            case GlobalDefines.WEAPON_STUNGUN:
+            case GlobalDefines.WEAPON_ASSAULTRIFLE:
+            case GlobalDefines.WEAPON_BAIT:
                 m_GUIAmmunition.text = "x" + m_Player.GetCurrentNumberOfBullets();
                 m_GUIAmmunition.Commit();
                 break;
@@ -248,31 +248,31 @@ public class IngamePlayerRenderer
                     // below.
                     switch (m_Player.GetDirection())
                     {
-                        case 0:
+                        case GameDefines.INPUT_DIR_NONE:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Up"));
                             break;
-                        case 1:
+                        case GameDefines.INPUT_DIR_NORTH:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Up"));
                             break;
-                        case 2:
+                        case GameDefines.INPUT_DIR_NORTH_EAST:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Upright"));
                             break;
-                        case 3:
+                        case GameDefines.INPUT_DIR_EAST:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Right"));
                             break;
-                        case 4:
+                        case GameDefines.INPUT_DIR_SOUTH_EAST:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Downright"));
                             break;
-                        case 5:
+                        case GameDefines.INPUT_DIR_SOUTH:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Down"));
                             break;
-                        case 6:
+                        case GameDefines.INPUT_DIR_SOUTH_WEST:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Downright"));
                             break;
-                        case 7:
+                        case GameDefines.INPUT_DIR_WEST:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Right"));
                             break;
-                        case 8:
+                        case GameDefines.INPUT_DIR_NORTH_WEST:
                             m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Held_Upright"));
                             break;
                     }
@@ -301,10 +301,10 @@ public class IngamePlayerRenderer
                 {
                     // States 0, 1, 5 and 7 have no weapon clips of their own, so they use the
                     // plain walking and standing clips. State 1 still shows its icon and ammo.
-                    case 0:
-                    case 1:
-                    case 5:
-                    case 7:
+                    case GlobalDefines.WEAPON_NOWEAPON:
+                    case GlobalDefines.WEAPON_STUNGUN:
+                    case GlobalDefines.WEAPON_TORCH:
+                    case GlobalDefines.WEAPON_LASER:
                         // Moving is chosen over standing, and this also fixes the code that
                         // UpdateSpriteLocalPosition uses for the offset.
                         if (m_Player.IsMoving())
@@ -314,31 +314,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 12;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Walking_Upright"));
                                     break;
                             }
@@ -349,31 +349,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 7;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Still_Upright"));
                                     break;
                             }
@@ -381,7 +381,7 @@ public class IngamePlayerRenderer
                         break;
                     // Weapon state 6 uses the bait-gun clip set, with codes 2 for walking and 1
                     // for standing.
-                    case 6:
+                    case GlobalDefines.WEAPON_BAIT:
                         if (m_Player.IsMoving())
                         {
                             // Bait-gun walking shares its offsets with freeze-gun walking (codes 2
@@ -389,31 +389,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 2;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Walking_Upright"));
                                     break;
                             }
@@ -425,31 +425,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 1;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Baitgun_Still_Upright"));
                                     break;
                             }
@@ -457,37 +457,37 @@ public class IngamePlayerRenderer
                         break;
                     // Weapon state 2 uses the freeze-gun clip set, with codes 5 for walking and 4
                     // for standing.
-                    case 2:
+                    case GlobalDefines.WEAPON_ASSAULTRIFLE:
                         if (m_Player.IsMoving())
                         {
                             m_CurrentAnimation = 5;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Walking_Upright"));
                                     break;
                             }
@@ -497,31 +497,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 4;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "Freezegun_Still_Upright"));
                                     break;
                             }
@@ -529,7 +529,7 @@ public class IngamePlayerRenderer
                         break;
                     // In weapon state 3, carrying someone comes before moving. The carrying clip
                     // is used whether the player walks or stands.
-                    case 3:
+                    case GlobalDefines.WEAPON_SUPERSTRENGTH:
                         if (m_Player.IsCarryingSomeone())
                         {
                             // Carrying is code 8. Only this branch sets it, so code 8 is only ever
@@ -537,31 +537,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 8;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Carrying_Upright"));
                                     break;
                             }
@@ -572,31 +572,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 11;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Walking_Upright"));
                                     break;
                             }
@@ -607,31 +607,31 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 10;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Up"));
                                     break;
-                                case 1:
+                                case GameDefines.INPUT_DIR_NORTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Up"));
                                     break;
-                                case 2:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Upright"));
                                     break;
-                                case 3:
+                                case GameDefines.INPUT_DIR_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Right"));
                                     break;
-                                case 4:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Downright"));
                                     break;
-                                case 5:
+                                case GameDefines.INPUT_DIR_SOUTH:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Down"));
                                     break;
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Downright"));
                                     break;
-                                case 7:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Right"));
                                     break;
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "SuperStrength_Still_Upright"));
                                     break;
                             }
@@ -639,7 +639,7 @@ public class IngamePlayerRenderer
                         break;
                     // Weapon state 4 has clips only for moving, and those cover just three
                     // facings: up, right and down.
-                    case 4:
+                    case GlobalDefines.WEAPON_MONSTER:
                         if (m_Player.IsMoving())
                         {
                             // Mini monster is code 6. Every character uses the same offset of (0,
@@ -647,24 +647,24 @@ public class IngamePlayerRenderer
                             m_CurrentAnimation = 6;
                             switch (m_Player.GetDirection())
                             {
-                                case 0:
+                                case GameDefines.INPUT_DIR_NONE:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "MiniMonster_Up"));
                                     break;
                                 // Directions 1, 2 and 8 fold to Up, 3 and 7 to Right, and 4, 5 and
                                 // 6 to Down. Direction 7 is mirrored from Right by the flip toggle
                                 // below.
-                                case 1:
-                                case 2:
-                                case 8:
+                                case GameDefines.INPUT_DIR_NORTH:
+                                case GameDefines.INPUT_DIR_NORTH_EAST:
+                                case GameDefines.INPUT_DIR_NORTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "MiniMonster_Up"));
                                     break;
-                                case 3:
-                                case 7:
+                                case GameDefines.INPUT_DIR_EAST:
+                                case GameDefines.INPUT_DIR_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "MiniMonster_Right"));
                                     break;
-                                case 4:
-                                case 5:
-                                case 6:
+                                case GameDefines.INPUT_DIR_SOUTH_EAST:
+                                case GameDefines.INPUT_DIR_SOUTH:
+                                case GameDefines.INPUT_DIR_SOUTH_WEST:
                                     m_PlayerAnimatedSprite.Play(m_PlayerAnimatedSprite.GetClipByName(m_CharPrefix + "MiniMonster_Down"));
                                     break;
                             }
@@ -701,43 +701,43 @@ public class IngamePlayerRenderer
             // right ones in x, for example (78, 76) for facing 3 and (-78, 76) for facing 7.
             switch (m_Player.GetDirection())
             {
-                case 0:
-                case 1:
+                case GameDefines.INPUT_DIR_NONE:
+                case GameDefines.INPUT_DIR_NORTH:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Up");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, 0.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(0f, 132f, 0f);
                     break;
-                case 2:
+                case GameDefines.INPUT_DIR_NORTH_EAST:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Diag");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, 0.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(62f, 120f, 0f);
                     break;
-                case 3:
+                case GameDefines.INPUT_DIR_EAST:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Up");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, -90.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(78f, 76f, 0f);
                     break;
-                case 4:
+                case GameDefines.INPUT_DIR_SOUTH_EAST:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Diag");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, -90.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(62f, 8f, 0f);
                     break;
-                case 5:
+                case GameDefines.INPUT_DIR_SOUTH:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Up");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, 180.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(0f, -4f, 0f);
                     break;
-                case 6:
+                case GameDefines.INPUT_DIR_SOUTH_WEST:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Diag");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, 180.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(-62f, 8f, 0f);
                     break;
-                case 7:
+                case GameDefines.INPUT_DIR_WEST:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Up");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, 90.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(-78f, 76f, 0f);
                     break;
-                case 8:
+                case GameDefines.INPUT_DIR_NORTH_WEST:
                     m_Player.GetTorchedGameObjectTorchSprite().spriteId = m_Player.GetTorchedGameObjectTorchSprite().GetSpriteIdByName("Flash_Diag");
                     m_Player.GetTorchedGameObjectTorchSprite().gameObject.transform.rotation = UnityEngine.Quaternion.Euler(0.0f, 0.0f, 90.0f);
                     m_Player.GetTorchedGameObject().gameObject.transform.localPosition = new UnityEngine.Vector3(-62f, 120f, 0f);
@@ -796,7 +796,7 @@ public class IngamePlayerRenderer
         // 2..4 are usually mirrored in x for 6..8.
         switch (m_PlayerChar)
         {
-            case 0:
+            case Constants.CHAR_CAPTAIN_GRITT:
                 // Facing 0 has no case in most tables below, so for it the sprite keeps whatever
                 // offset it had before.
                 switch (m_CurrentAnimation)
@@ -825,28 +825,28 @@ public class IngamePlayerRenderer
                     case 12:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 88f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 96f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(12f, 92f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 94f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 90f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 94f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-12f, 92f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 96f, 0f);
                                 break;
                         }
@@ -858,28 +858,28 @@ public class IngamePlayerRenderer
                     case 4:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                             break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(25f, 78f, 0f);
                             break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(56f, 80f, 0f);
                             break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(29f, 90f, 0f);
                             break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 80f, 0f);
                             break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-29f, 90f, 0f);
                             break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-56f, 80f, 0f);
                             break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-25f, 78f, 0f);
                             break;
                         }
@@ -891,28 +891,28 @@ public class IngamePlayerRenderer
                     case 5:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 88f, 0f);
                             break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(23f, 98f, 0f);
                             break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(54f, 88f, 0f);
                             break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(34f, 96f, 0f);
                             break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 89f, 0f);
                             break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-34f, 96f, 0f);
                             break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-54f, 88f, 0f);
                             break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-23f, 98f, 0f);
                             break;
                         }
@@ -922,28 +922,28 @@ public class IngamePlayerRenderer
                     case 10:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(9f, 78f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(9f, 78f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-3f, 78f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(3f, 78f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-9f, 78f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-9f, 78f, 0f);
                                 break;
                         }
@@ -953,28 +953,28 @@ public class IngamePlayerRenderer
                     case 11:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 88f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(8f, 96f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(22f, 88f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 92f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 88f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 92f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-22f, 88f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-8f, 96f, 0f);
                                 break;
                         }
@@ -985,28 +985,28 @@ public class IngamePlayerRenderer
                     case 8:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 78f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(4f, 78f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(4f, 78f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-4f, 78f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-4f, 78f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 78f, 0f);
                                 break;
                         }
@@ -1017,28 +1017,28 @@ public class IngamePlayerRenderer
                     case 9:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 84f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(22f, 84f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(8f, 65f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 59f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 52f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-10f, 59f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-8f, 65f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-22f, 84f, 0f);
                                 break;
                         }
@@ -1048,18 +1048,18 @@ public class IngamePlayerRenderer
                     case 6:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
-                            case 2:
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 3:
-                            case 7:
+                            case GameDefines.INPUT_DIR_EAST:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 4:
-                            case 5:
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
                         }
@@ -1068,7 +1068,7 @@ public class IngamePlayerRenderer
                 break;
 
             // Character 1 uses the same structure as character 0, with its own offsets.
-            case 1:
+            case Constants.CHAR_POLLY_DEVEAUX:
                 switch (m_CurrentAnimation)
                 {
                     // Unlike character 0, character 1 standing shifts only for facings 3 and 7, by
@@ -1076,18 +1076,18 @@ public class IngamePlayerRenderer
                     case 7:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
-                            case 2:
-                            case 4:
-                            case 5:
-                            case 6:
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(34f, 74f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-34f, 74f, 0f);
                                 break;
                         }
@@ -1109,28 +1109,28 @@ public class IngamePlayerRenderer
                     case 12:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 86f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 90f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(8f, 88f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 86f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 86f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 86f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-8f, 88f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 90f, 0f);
                                 break;
                         }
@@ -1140,28 +1140,28 @@ public class IngamePlayerRenderer
                     case 4:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(16f, 74f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(32f, 74f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(21f, 74f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-21f, 74f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-32f, 74f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-16f, 74f, 0f);
                                 break;
                         }
@@ -1171,28 +1171,28 @@ public class IngamePlayerRenderer
                     case 5:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 82f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(13f, 91f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(44f, 86f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(18f, 85f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(1f, 84f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-18f, 85f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-44f, 86f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-13f, 91f, 0f);
                                 break;
                         }
@@ -1201,28 +1201,28 @@ public class IngamePlayerRenderer
                     case 10:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(12f, 74f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-1f, 72f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-1f, 72f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-1f, 72f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(1f, 72f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(1f, 72f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-12f, 74f, 0f);
                                 break;
                         }
@@ -1231,28 +1231,28 @@ public class IngamePlayerRenderer
                     case 11:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 87f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 90f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 86f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 88f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 84f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 88f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 86f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-10f, 90f, 0f);
                                 break;
                         }
@@ -1261,28 +1261,28 @@ public class IngamePlayerRenderer
                     case 8:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-3f, 74f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(5f, 74f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 72f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-5f, 74f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 74f, 0f);
                                 break;
                         }
@@ -1293,28 +1293,28 @@ public class IngamePlayerRenderer
                     case 9:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 60f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 70f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 60f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 46f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-13f, 56f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-10f, 46f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-10f, 60f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-10f, 70f, 0f);
                                 break;
                         }
@@ -1322,18 +1322,18 @@ public class IngamePlayerRenderer
                     case 6:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
-                            case 2:
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 3:
-                            case 7:
+                            case GameDefines.INPUT_DIR_EAST:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 4:
-                            case 5:
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
                         }
@@ -1344,7 +1344,7 @@ public class IngamePlayerRenderer
             // Character 2's offsets often have the opposite sign from characters 0 and 1. For
             // example, walking right is x -38 and the mirrored facing 7 is +38, which follows from
             // how its clips are drawn.
-            case 2:
+            case Constants.CHAR_P30:
                 switch (m_CurrentAnimation)
                 {
                     // Character 2 standing is off-centre (x 3) for most facings, -10 for facing 3
@@ -1352,18 +1352,18 @@ public class IngamePlayerRenderer
                     case 7:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
-                            case 2:
-                            case 4:
-                            case 5:
-                            case 6:
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(3f, 78f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-10f, 78f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 78f, 0f);
                                 break;
                         }
@@ -1384,28 +1384,28 @@ public class IngamePlayerRenderer
                     case 12:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(3f, 82f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-24f, 84f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-38f, 82f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-26f, 82f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 82f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(26f, 82f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(38f, 82f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(24f, 84f, 0f);
                                 break;
                         }
@@ -1415,28 +1415,28 @@ public class IngamePlayerRenderer
                     case 4:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(1f, 78f, 0f);
                             break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(20f, 78f, 0f);
                             break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(61f, 78f, 0f);
                             break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(29f, 78f, 0f);
                             break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 78f, 0f);
                             break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-29f, 78f, 0f);
                             break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-61f, 78f, 0f);
                             break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-20f, 78f, 0f);
                             break;
                         }
@@ -1446,28 +1446,28 @@ public class IngamePlayerRenderer
                     case 5:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 81f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(12f, 82f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(31f, 80f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(20f, 81f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 81f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-20f, 81f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-31f, 80f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-12f, 82f, 0f);
                                 break;
                         }
@@ -1476,28 +1476,28 @@ public class IngamePlayerRenderer
                     case 10:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(4f, 76f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-12f, 78f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 78f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 78f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 78f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(12f, 78f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-4f, 76f, 0f);
                                 break;
                         }
@@ -1506,28 +1506,28 @@ public class IngamePlayerRenderer
                     case 11:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 80f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(8f, 82f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-3f, 82f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-28f, 80f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(2f, 80f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(28f, 80f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(3f, 82f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-8f, 82f, 0f);
                                 break;
                         }
@@ -1536,28 +1536,28 @@ public class IngamePlayerRenderer
                     case 8:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(4f, 76f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 78f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-4f, 76f, 0f);
                                 break;
                         }
@@ -1568,28 +1568,28 @@ public class IngamePlayerRenderer
                     case 9:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(26f, 73f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(23f, 74f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(28f, 62f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(21f, 53f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-11f, 69f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-21f, 47f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-28f, 38f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-23f, 74f, 0f);
                                 break;
                         }
@@ -1597,18 +1597,18 @@ public class IngamePlayerRenderer
                     case 6:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
-                            case 2:
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 3:
-                            case 7:
+                            case GameDefines.INPUT_DIR_EAST:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 4:
-                            case 5:
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
                         }
@@ -1617,26 +1617,26 @@ public class IngamePlayerRenderer
                 break;
             // Character 3 sits lower than the others in most poses, for example standing at y 64
             // against 74..78.
-            case 3:
+            case Constants.CHAR_SKIP_SMALLMAN:
                 switch (m_CurrentAnimation)
                 {
                     case 7:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
-                            case 2:
-                            case 3:
-                            case 7:
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
+                            case GameDefines.INPUT_DIR_EAST:
+                            case GameDefines.INPUT_DIR_WEST:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 64f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-6f, 64f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 66f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(6f, 64f, 0f);
                                 break;
                         }
@@ -1658,28 +1658,28 @@ public class IngamePlayerRenderer
                     case 12:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 68f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 72f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(8f, 78f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(4f, 74f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 68f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-4f, 74f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-8f, 78f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 72f, 0f);
                                 break;
                         }
@@ -1691,28 +1691,28 @@ public class IngamePlayerRenderer
                     case 4:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 82f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-5f, 89f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(12f, 82f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-1f, 84f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-1f, 84f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(1f, 84f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-12f, 82f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(5f, 89f, 0f);
                                 break;
                         }
@@ -1722,28 +1722,28 @@ public class IngamePlayerRenderer
                     case 5:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-1f, 93f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(7f, 100f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(15f, 91f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(12f, 90f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-1f, 87f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-12f, 90f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-15f, 91f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-7f, 100f, 0f);
                                 break;
                         }
@@ -1752,28 +1752,28 @@ public class IngamePlayerRenderer
                     case 10:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 64f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(9f, 62f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-14f, 64f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-6f, 64f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 64f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(6f, 64f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(14f, 64f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-9f, 62f, 0f);
                                 break;
                         }
@@ -1782,28 +1782,28 @@ public class IngamePlayerRenderer
                     case 11:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 66f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(10f, 68f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 72f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 68f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 65f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 68f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 72f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-10f, 68f, 0f);
                                 break;
                         }
@@ -1812,28 +1812,28 @@ public class IngamePlayerRenderer
                     case 8:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 70f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-6f, 78f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-9f, 81f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-2f, 77f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(9f, 81f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(6f, 78f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 78f, 0f);
                                 break;
                         }
@@ -1842,28 +1842,28 @@ public class IngamePlayerRenderer
                     case 9:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
+                            case GameDefines.INPUT_DIR_NORTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(7f, 61f, 0f);
                                 break;
-                            case 2:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(7f, 57f, 0f);
                                 break;
-                            case 3:
+                            case GameDefines.INPUT_DIR_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(7f, 66f, 0f);
                                 break;
-                            case 4:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(7f, 50f, 0f);
                                 break;
-                            case 5:
+                            case GameDefines.INPUT_DIR_SOUTH:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-9f, 63f, 0f);
                                 break;
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-7f, 50f, 0f);
                                 break;
-                            case 7:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-7f, 66f, 0f);
                                 break;
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(-7f, 57f, 0f);
                                 break;
                         }
@@ -1871,18 +1871,18 @@ public class IngamePlayerRenderer
                     case 6:
                         switch (m_Player.GetDirection())
                         {
-                            case 1:
-                            case 2:
-                            case 8:
+                            case GameDefines.INPUT_DIR_NORTH:
+                            case GameDefines.INPUT_DIR_NORTH_EAST:
+                            case GameDefines.INPUT_DIR_NORTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 3:
-                            case 7:
+                            case GameDefines.INPUT_DIR_EAST:
+                            case GameDefines.INPUT_DIR_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
-                            case 4:
-                            case 5:
-                            case 6:
+                            case GameDefines.INPUT_DIR_SOUTH_EAST:
+                            case GameDefines.INPUT_DIR_SOUTH:
+                            case GameDefines.INPUT_DIR_SOUTH_WEST:
                                 m_PlayerSpriteGameObject.transform.localPosition = new UnityEngine.Vector3(0f, 28f, 0f);
                                 break;
                         }
@@ -1901,17 +1901,17 @@ public class IngamePlayerRenderer
     /// <returns></returns>
     private bool DirectionsAreOppositeFlipped(int oldDir, int newDir)
     {
-        // Direction 5 (down) counts as the unmirrored side, matching its own Down clip.
-        if (oldDir <= 5)
+        // South (down) counts as the unmirrored side, matching its own Down clip.
+        if (oldDir <= GameDefines.INPUT_DIR_SOUTH)
         {
-            if (newDir > 5)
+            if (newDir > GameDefines.INPUT_DIR_SOUTH)
             {
                 return true;
             }
         }
         else
         {
-            if (newDir <= 5)
+            if (newDir <= GameDefines.INPUT_DIR_SOUTH)
             {
                 return true;
             }

@@ -19,7 +19,7 @@ public class SaveGame {
 	 public SaveGame () {
 		m_BoughtLocalMultiplayer = false;
 		m_BoughtWiFiMultiplayer = false;
-		m_Language = 6000;
+		m_Language = Constants.LANG_ENGLISH;
 		m_NumberOf5RoundMatchesWon = 0;
 		m_NumberOfRoundsWon = 0;
 		m_AchievementsWon = new bool[18];
@@ -43,32 +43,32 @@ public class SaveGame {
 			m_Language = PlayerPrefs.GetInt("m_Language");
 			// PlayerPrefs.GetInt returns 0 for a missing key, so 0 means no language was ever
 			// saved and the system language is used instead. Unlisted system languages fall back
-			// to 6000.
+			// to English.
 			if (m_Language == 0) {
 			//Set to System-Language
 			switch (Application.systemLanguage) {
 			case SystemLanguage.Russian:
 			case SystemLanguage.SerboCroatian:
 			case SystemLanguage.Belarusian:
-				m_Language = 6003;
+				m_Language = Constants.LANG_RUSSIAN;
 				break;
 			case SystemLanguage.Dutch:
-				m_Language = 6004;
+				m_Language = Constants.LANG_DUTCH;
 				break;
 			case SystemLanguage.English:
-				m_Language = 6000;
+				m_Language = Constants.LANG_ENGLISH;
 				break;
 			case SystemLanguage.French:
-				m_Language = 6002;
+				m_Language = Constants.LANG_FRENCH;
 				break;
 			case SystemLanguage.German:
-				m_Language = 6001;
+				m_Language = Constants.LANG_GERMAN;
 				break;
 			case SystemLanguage.Japanese:
-				m_Language = 6005;
+				m_Language = Constants.LANG_JAPANESE;
 				break;
 			default:
-				m_Language = 6000;
+				m_Language = Constants.LANG_ENGLISH;
 				break;
 			}			
 			}

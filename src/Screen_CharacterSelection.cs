@@ -331,16 +331,16 @@ public class Screen_CharacterSelection : MonoBehaviour {
 	private void PlayChosenSound() {
 		// Sound names follow the character index, not the player number.
 		switch (m_ChosenChar) {
-				case 0:
+				case Constants.CHAR_CAPTAIN_GRITT:
 					SoundManager.Instance.FireSound("p1 chosen");
 					break;
-				case 1:
+				case Constants.CHAR_POLLY_DEVEAUX:
 					SoundManager.Instance.FireSound("p2 chosen");
 					break;
-				case 2:
+				case Constants.CHAR_P30:
 					SoundManager.Instance.FireSound("p3 chosen");
 					break;
-				case 3:
+				case Constants.CHAR_SKIP_SMALLMAN:
 					SoundManager.Instance.FireSound("p4 chosen");
 					break;
 				default:
@@ -357,16 +357,16 @@ public class Screen_CharacterSelection : MonoBehaviour {
 			m_PositionText.Commit();
 			
 			switch (m_ChosenChar) {
-			case 0:
+			case Constants.CHAR_CAPTAIN_GRITT:
 				m_PositionDescText.text = GameManager.Instance.GetLokaElement("CharacterGrittPos");
 				break;
-			case 1:
+			case Constants.CHAR_POLLY_DEVEAUX:
 				m_PositionDescText.text = GameManager.Instance.GetLokaElement("CharacterPollyPos");
 				break;
-			case 2:
+			case Constants.CHAR_P30:
 				m_PositionDescText.text = GameManager.Instance.GetLokaElement("CharacterP30Pos");
 				break;
-			case 3:
+			case Constants.CHAR_SKIP_SMALLMAN:
 				m_PositionDescText.text = GameManager.Instance.GetLokaElement("CharacterSkipPos");
 				break;
 			}
@@ -376,16 +376,16 @@ public class Screen_CharacterSelection : MonoBehaviour {
 			m_SkillsText.Commit();
 			
 			switch (m_ChosenChar) {
-			case 0:
+			case Constants.CHAR_CAPTAIN_GRITT:
 				m_SkillsDescText.text = GameManager.Instance.GetLokaElement("CharacterGrittSkill");
 				break;
-			case 1:
+			case Constants.CHAR_POLLY_DEVEAUX:
 				m_SkillsDescText.text = GameManager.Instance.GetLokaElement("CharacterPollySkill");
 			break;
-			case 2:
+			case Constants.CHAR_P30:
 				m_SkillsDescText.text = GameManager.Instance.GetLokaElement("CharacterP30Skill");
 				break;
-			case 3:
+			case Constants.CHAR_SKIP_SMALLMAN:
 				m_SkillsDescText.text = GameManager.Instance.GetLokaElement("CharacterSkipSkill");
 				break;
 			}

@@ -405,16 +405,16 @@ public class Screen_Results : MonoBehaviour
 		// Only indices 0 to 3 have a sprite. Any other value leaves the current sprite in place.
 		switch(IngameLogic.Instance.GetCharacterWonLastRound())
 		{
-		case 0:
+		case Constants.CHAR_CAPTAIN_GRITT:
 			m_WinnerSprite.spriteId = m_WinnerSprite.GetSpriteIdByName("menu winner gritt");
 			break;
-		case 1:
+		case Constants.CHAR_POLLY_DEVEAUX:
 			m_WinnerSprite.spriteId = m_WinnerSprite.GetSpriteIdByName("menu winner polly");
 			break;
-		case 2:
+		case Constants.CHAR_P30:
 			m_WinnerSprite.spriteId = m_WinnerSprite.GetSpriteIdByName("menu winner p30");
 			break;
-		case 3:
+		case Constants.CHAR_SKIP_SMALLMAN:
 			m_WinnerSprite.spriteId = m_WinnerSprite.GetSpriteIdByName("menu winner skip");
 			break;
 		}
